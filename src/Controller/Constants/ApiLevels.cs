@@ -3,7 +3,6 @@ using System.Data;
 using System.Globalization;
 using System.Resources;
 using System.Text;
-using DE.Velmerix.UniConf.Gui.Model.Resources;
 
 namespace DE.Velmerix.UniConf.Gui.Controller.Constants
 {
