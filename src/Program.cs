@@ -7,7 +7,7 @@ namespace DE.Velmerix.UniConf.Gui
     /// <summary>
     /// Start of the configurator: loads the settings and runs the main window.
     /// </summary>
-    public static class Program
+    static class Program
     {
         #region Return codes of card format and card init
 
