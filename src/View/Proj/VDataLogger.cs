@@ -29,6 +29,7 @@ using DE.Velmerix.UniConf.Gui.View.Components;
 using DE.Velmerix.UniConf.Gui.View.Display;
 using DE.Velmerix.UniConf.Gui.View.Wizards;
 using DE.Velmerix.UniConf.Gui.Properties;
+using PropertyAttributes = DE.Velmerix.UniConf.GuiBase.Attributes.PropertyAttributes;
 
 namespace DE.Velmerix.UniConf.Gui.View.Proj
 {
