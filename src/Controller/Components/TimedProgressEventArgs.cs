@@ -9,10 +9,12 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Components
     public class TimedProgressEventArgs : EventArgs
     {
         /// <summary>
-        /// Which times a display shows: Time1 the time left, Time2 the time gone and left.
+        /// Which times a display shows: none, the time gone (Time1), or the time gone and the
+        /// time left (Time2).
         /// </summary>
         public enum TimeLabels
         {
+            None,
             Time1,
             Time2
         }

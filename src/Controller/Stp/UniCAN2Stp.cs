@@ -1,0 +1,63 @@
+using System;
+using SimLogger;
+
+namespace DE.Velmerix.UniConf.Gui.Controller.Stp
+{
+    /// <summary>
+    /// The service protocol of a data logger on a serial port: name, identity and licences. It
+    /// reaches the simulated logger of the port (stubs/SimLogger), where the device would be
+    /// opened on the serial port.
+    /// </summary>
+    public class UniCAN2Stp : IDisposable
+    {
+        protected SimulatedLogger device;
+
+        /// <summary>
+        /// Connects to the logger on the port ("COM3"); <see cref="Connected"/> tells whether one
+        /// answered.
+        /// </summary>
+        public void Connect(string port)
+        {
+            device = SimulatedLogger.Open(port);
+        }
+
+        public bool Connected => device != null;
+
+        public bool ReadDeviceName(out string name)
+        {
+            name = device?.DeviceName;
+            return device != null;
+        }
+
+        /// <summary>
+        /// The logger's identity: firmware version (major &lt;&lt; 8 | minor), family (0 UniCAN 2,
+        /// 1 SSL family, 3 UniCAN 3), build (UniCAN 3: system version &lt;&lt; 16 | build),
+        /// serial number, hardware revision, overload and whether it holds an AES key.
+        /// </summary>
+        public bool IdentifyDevice(out uint type, out uint subtype, out uint fw, out string serialNo,
+            out string hwRevision, out bool hasOverload, out bool isEncrypted)
+        {
+            type = device?.FwVersion ?? 0;
+            subtype = device?.DeviceType ?? 0;
+            fw = device?.FwBuild ?? 0;
+            serialNo = device?.SerialNo;
+            hwRevision = device?.HwRevision;
+            hasOverload = device?.Overload ?? false;
+            isEncrypted = device?.AesKey != null;
+            return device != null;
+        }
+
+        /// <summary>
+        /// The licence bytes (layout of <see cref="LicenseInfo"/>); no licences without a logger.
+        /// </summary>
+        public byte[] GetLicensing()
+        {
+            return device?.Licensing ?? new LicenseInfo().Bindata;
+        }
+
+        public void Dispose()
+        {
+            device = null;
+        }
+    }
+}

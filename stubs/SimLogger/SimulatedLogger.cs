@@ -1,0 +1,199 @@
+// Stand-in for the data logger hardware: a simulated logger is a folder per port under $SIMLOGGER_DIR.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace SimLogger
+{
+    /// <summary>
+    /// A data logger on a serial port, simulated by a folder named after the port (COM3, COM4 …)
+    /// under the folder in the environment variable SIMLOGGER_DIR. Its file device.txt holds the
+    /// logger's state as "Key=Value" lines (see README); its folder card/ is the logger's memory
+    /// card, where it keeps the files it receives.
+    /// </summary>
+    public class SimulatedLogger
+    {
+        public const string DeviceFileName = "device.txt";
+        private const string Header = "# Simulated data logger: stands in for the logger hardware on this port.";
+
+        private readonly Dictionary<string, string> values = new Dictionary<string, string>(StringComparer.Ordinal);
+
+        private SimulatedLogger(string port, string folder)
+        {
+            Port = port;
+            Folder = folder;
+        }
+
+        #region Ports
+
+        /// <summary>
+        /// The folder of the simulated loggers, or null when SIMLOGGER_DIR is not set.
+        /// </summary>
+        public static string RootFolder => Environment.GetEnvironmentVariable("SIMLOGGER_DIR");
+
+        /// <summary>
+        /// The ports with a simulated logger ("COM3" …), in order of their number.
+        /// </summary>
+        public static IList<string> Ports
+        {
+            get
+            {
+                string root = RootFolder;
+                if (string.IsNullOrEmpty(root) || !Directory.Exists(root))
+                    return new List<string>();
+                return Directory.GetDirectories(root, "COM*")
+                    .Where(d => File.Exists(Path.Combine(d, DeviceFileName)))
+                    .Select(Path.GetFileName)
+                    .OrderBy(p => int.TryParse(p.Substring(3), out int n) ? n : int.MaxValue)
+                    .ToList();
+            }
+        }
+
+        /// <summary>
+        /// The logger on the port ("COM3", also "\\.\COM3"), or null when none is there.
+        /// </summary>
+        public static SimulatedLogger Open(string port)
+        {
+            string root = RootFolder;
+            if (string.IsNullOrEmpty(root) || string.IsNullOrEmpty(port))
+                return null;
+            port = port.Replace(@"\\.\", string.Empty).ToUpperInvariant();
+            string folder = Path.Combine(root, port);
+            string file = Path.Combine(folder, DeviceFileName);
+            if (!File.Exists(file))
+                return null;
+            SimulatedLogger logger = new SimulatedLogger(port, folder);
+            foreach (string line in File.ReadAllLines(file))
+            {
+                int eq = line.IndexOf('=');
+                if (line.StartsWith("#", StringComparison.Ordinal) || eq < 0)
+                    continue;
+                logger.values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+            }
+            Directory.CreateDirectory(logger.CardFolder);
+            return logger;
+        }
+
+        /// <summary>
+        /// Writes the logger's state back to its file.
+        /// </summary>
+        public void Save()
+        {
+            StringBuilder sb = new StringBuilder(Header).AppendLine();
+            foreach (KeyValuePair<string, string> kv in values)
+                sb.Append(kv.Key).Append('=').AppendLine(kv.Value);
+            File.WriteAllText(Path.Combine(Folder, DeviceFileName), sb.ToString());
+        }
+
+        #endregion
+
+        #region State
+
+        public string Port { get; }
+        public string Folder { get; }
+
+        /// <summary>
+        /// The memory card of the logger.
+        /// </summary>
+        public string CardFolder => Path.Combine(Folder, "card");
+
+        public string SerialNo { get => Get("SerialNo"); set => values["SerialNo"] = value; }
+        public string DeviceName => Get("DeviceName");
+
+        /// <summary>
+        /// 0 UniCAN 2, 1 SSL family, 3 UniCAN 3.
+        /// </summary>
+        public uint DeviceType => GetUInt("DeviceType");
+
+        /// <summary>
+        /// Firmware version as major &lt;&lt; 8 | minor.
+        /// </summary>
+        public uint FwVersion { get => GetUInt("FwVersion"); set => values["FwVersion"] = "0x" + value.ToString("X4", CultureInfo.InvariantCulture); }
+
+        /// <summary>
+        /// Firmware build (UniCAN 3: system version &lt;&lt; 16 | build).
+        /// </summary>
+        public uint FwBuild => GetUInt("FwBuild");
+
+        public string HwRevision => Get("HwRevision");
+        public byte[] Licensing { get => GetBytes("Licensing"); set => SetBytes("Licensing", value); }
+        public byte[] Instrumentation { get => GetBytes("Instrumentation"); set => SetBytes("Instrumentation", value); }
+
+        /// <summary>
+        /// The installed AES key and IV; null when none is set.
+        /// </summary>
+        public byte[] AesKey { get => GetBytes("AesKey"); set => SetBytes("AesKey", value); }
+        public byte[] AesIV { get => GetBytes("AesIV"); set => SetBytes("AesIV", value); }
+
+        public bool Measuring { get => GetUInt("Measuring") != 0; set => values["Measuring"] = value ? "1" : "0"; }
+        public bool CommunicationActive { get => GetUInt("CommunicationActive") != 0; set => values["CommunicationActive"] = value ? "1" : "0"; }
+        public bool LowBattery => GetUInt("LowBattery") != 0;
+        public bool Overload => GetUInt("Overload") != 0;
+
+        /// <summary>
+        /// The logger's clock: the PC's time plus the stored offset in seconds.
+        /// </summary>
+        public DateTime Clock
+        {
+            get => DateTime.Now.AddSeconds(Get("ClockOffset").Length == 0 ? 0 : long.Parse(Get("ClockOffset"), CultureInfo.InvariantCulture));
+            set => values["ClockOffset"] = ((long)(value - DateTime.Now).TotalSeconds).ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Capabilities by number, each with its versions ("88=1,2;35=3").
+        /// </summary>
+        public IDictionary<int, IList<int>> Capabilities
+        {
+            get
+            {
+                var result = new Dictionary<int, IList<int>>();
+                foreach (string entry in Get("Capabilities").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] kv = entry.Split('=');
+                    result[int.Parse(kv[0], CultureInfo.InvariantCulture)] = kv.Length > 1
+                        ? kv[1].Split(',').Select(v => int.Parse(v, CultureInfo.InvariantCulture)).ToList()
+                        : new List<int>();
+                }
+                return result;
+            }
+        }
+
+        #endregion
+
+        #region Values
+
+        private string Get(string key) => values.TryGetValue(key, out string v) ? v : string.Empty;
+
+        private uint GetUInt(string key)
+        {
+            string v = Get(key);
+            if (v.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                return uint.Parse(v.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+            return v.Length == 0 ? 0 : (uint)long.Parse(v, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Bytes as hex digits ("0A1B…"); null for an empty value.
+        /// </summary>
+        private byte[] GetBytes(string key)
+        {
+            string v = Get(key).Replace(" ", string.Empty);
+            if (v.Length == 0)
+                return null;
+            byte[] b = new byte[v.Length / 2];
+            for (int i = 0; i < b.Length; i++)
+                b[i] = byte.Parse(v.Substring(2 * i, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+            return b;
+        }
+
+        private void SetBytes(string key, byte[] b)
+        {
+            values[key] = b == null ? string.Empty : string.Concat(b.Select(x => x.ToString("X2", CultureInfo.InvariantCulture)));
+        }
+
+        #endregion
+    }
+}
