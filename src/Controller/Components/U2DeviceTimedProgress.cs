@@ -78,6 +78,21 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Components
 
         #endregion
 
+        #region Results
+
+        /// <summary>
+        /// The incident a device result stands for (code 513 with the result's name, as for a
+        /// failed device session); null for success.
+        /// </summary>
+        public static Notification TranslateResult(U2Result result)
+        {
+            return result == U2Result.RES_NO_ERROR
+                ? null
+                : new Notification(Notification.eSeverity.Error, 513, string.Empty, string.Empty, result.ToString());
+        }
+
+        #endregion
+
         #region Device events
 
         private void AnswerKey(object sender, U3GetAesKeyAndIVEventArgs e)
