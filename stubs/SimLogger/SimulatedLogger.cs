@@ -21,9 +21,8 @@ namespace SimLogger
 
         private readonly Dictionary<string, string> values = new Dictionary<string, string>(StringComparer.Ordinal);
 
-        private SimulatedLogger(string port, string folder)
+        private SimulatedLogger(string folder)
         {
-            Port = port;
             Folder = folder;
         }
 
@@ -65,7 +64,7 @@ namespace SimLogger
             string file = Path.Combine(folder, DeviceFileName);
             if (!File.Exists(file))
                 return null;
-            SimulatedLogger logger = new SimulatedLogger(port, folder);
+            SimulatedLogger logger = new SimulatedLogger(folder);
             foreach (string line in File.ReadAllLines(file))
             {
                 int eq = line.IndexOf('=');
@@ -92,7 +91,6 @@ namespace SimLogger
 
         #region State
 
-        public string Port { get; }
         public string Folder { get; }
 
         /// <summary>
@@ -100,7 +98,7 @@ namespace SimLogger
         /// </summary>
         public string CardFolder => Path.Combine(Folder, "card");
 
-        public string SerialNo { get => Get("SerialNo"); set => values["SerialNo"] = value; }
+        public string SerialNo => Get("SerialNo");
         public string DeviceName => Get("DeviceName");
 
         /// <summary>
@@ -119,8 +117,7 @@ namespace SimLogger
         public uint FwBuild => GetUInt("FwBuild");
 
         public string HwRevision => Get("HwRevision");
-        public byte[] Licensing { get => GetBytes("Licensing"); set => SetBytes("Licensing", value); }
-        public byte[] Instrumentation { get => GetBytes("Instrumentation"); set => SetBytes("Instrumentation", value); }
+        public byte[] Licensing => GetBytes("Licensing");
 
         /// <summary>
         /// The installed AES key and IV; null when none is set.
@@ -130,36 +127,7 @@ namespace SimLogger
 
         public bool Measuring { get => GetUInt("Measuring") != 0; set => values["Measuring"] = value ? "1" : "0"; }
         public bool CommunicationActive { get => GetUInt("CommunicationActive") != 0; set => values["CommunicationActive"] = value ? "1" : "0"; }
-        public bool LowBattery => GetUInt("LowBattery") != 0;
         public bool Overload => GetUInt("Overload") != 0;
-
-        /// <summary>
-        /// The logger's clock: the PC's time plus the stored offset in seconds.
-        /// </summary>
-        public DateTime Clock
-        {
-            get => DateTime.Now.AddSeconds(Get("ClockOffset").Length == 0 ? 0 : long.Parse(Get("ClockOffset"), CultureInfo.InvariantCulture));
-            set => values["ClockOffset"] = ((long)(value - DateTime.Now).TotalSeconds).ToString(CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// Capabilities by number, each with its versions ("88=1,2;35=3").
-        /// </summary>
-        public IDictionary<int, IList<int>> Capabilities
-        {
-            get
-            {
-                var result = new Dictionary<int, IList<int>>();
-                foreach (string entry in Get("Capabilities").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    string[] kv = entry.Split('=');
-                    result[int.Parse(kv[0], CultureInfo.InvariantCulture)] = kv.Length > 1
-                        ? kv[1].Split(',').Select(v => int.Parse(v, CultureInfo.InvariantCulture)).ToList()
-                        : new List<int>();
-                }
-                return result;
-            }
-        }
 
         #endregion
 
