@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 namespace DE.Velmerix.UniConf.Base.Model
 {
     /// <summary>
-    /// A project: its data loggers, transport configurations and conversions, and the defaults
+    /// A project: its data loggers and transport configurations, and the defaults
     /// the loggers use where they have no setting of their own.
     /// </summary>
     [DataContract(IsReference = true)]
@@ -15,14 +15,11 @@ namespace DE.Velmerix.UniConf.Base.Model
         private List<IDataLogger> dataLogger;
         [DataMember]
         private List<TransportConfiguration> transportConfigurations;
-        [DataMember]
-        private List<Conversion> conversions;
 
         public Project()
         {
             dataLogger = new List<IDataLogger>();
             transportConfigurations = new List<TransportConfiguration>();
-            conversions = new List<Conversion>();
         }
 
         #region Properties
@@ -63,14 +60,6 @@ namespace DE.Velmerix.UniConf.Base.Model
         /// </summary>
         [DataMember]
         public TransportConfiguration ActiveTransportConfiguration { get; set; }
-
-        public IList<Conversion> Conversions => conversions;
-
-        /// <summary>
-        /// Default conversion of the loggers.
-        /// </summary>
-        [DataMember]
-        public Conversion ActiveConversion { get; set; }
 
         #endregion
 

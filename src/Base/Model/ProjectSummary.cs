@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace DE.Velmerix.UniConf.Base.Model
 {
     /// <summary>
-    /// What the user opens and saves: the measurement configurations and the open project.
+    /// The measurement configurations of what the user opens and saves.
     /// </summary>
     [DataContract(IsReference = true)]
     public class ProjectSummary
@@ -18,9 +18,6 @@ namespace DE.Velmerix.UniConf.Base.Model
         }
 
         public IList<RecordingConfiguration> Configurations => configurations;
-
-        [DataMember]
-        public Project Project { get; set; }
 
         public void AddConfiguration(RecordingConfiguration configuration)
         {
