@@ -1,13 +1,14 @@
 using System;
 using System.IO;
 using DE.Velmerix.UniConf.Base.Storage.Implementation;
+using DE.Velmerix.UniConf.Base.Storage.Implementation.DataStorage;
 
 namespace DE.Velmerix.UniConf.Base.Storage
 {
     /// <summary>
     /// Creates the storage of a kind for a URI: the model files (<see cref="IProjectStorage"/>,
-    /// <see cref="IConfigStorage"/>) for a file, the upload servers (<see cref="IStorageServer"/>,
-    /// <see cref="IDataStorage"/>) by the URI's scheme.
+    /// <see cref="IConfigStorage"/>) for a file, a folder (<see cref="FolderStorage"/>) and the
+    /// upload servers (<see cref="IStorageServer"/>, <see cref="IDataStorage"/>) by the URI's scheme.
     /// </summary>
     public static class StorageFactory<T> where T : class
     {
@@ -19,6 +20,8 @@ namespace DE.Velmerix.UniConf.Base.Storage
             Uri u = new Uri(uri);
             if (typeof(T) == typeof(IProjectStorage) || typeof(T) == typeof(IConfigStorage))
                 return (T)(object)new XmlModelStorage(u);
+            if (u.Scheme == FolderStorage.UriScheme)
+                return (T)(object)new FolderStorage(u);
             return (T)GetServer(u);
         }
 

@@ -78,7 +78,7 @@ namespace DE.Velmerix.UniConf.Base.Storage.Implementation
             return new DataContractSerializer(typeof(T), new DataContractSerializerSettings { KnownTypes = knownTypes, PreserveObjectReferences = false });
         }
 
-        private static void WriteTo<T>(Stream stream, T graph)
+        internal static void WriteTo<T>(Stream stream, T graph)
         {
             using (XmlWriter writer = XmlWriter.Create(stream, new XmlWriterSettings { Indent = true, CloseOutput = false }))
                 Serializer<T>().WriteObject(writer, graph);
