@@ -2,6 +2,7 @@ using System;
 
 using DE.Velmerix.UniConf.Base.Storage;
 using DE.Velmerix.UniConf.Base.Storage.Implementation;
+using DE.Velmerix.UniConf.Base.Storage.Implementation.DataStorage;
 
 using Xunit;
 
@@ -22,6 +23,7 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Base
             Assert.True(StorageFactory<IStorageServer>.GetStorage("http://h/") is HttpsServer { IsEncrypted: false });
             Assert.IsType<MedapServer>(StorageFactory<IStorageServer>.GetStorage(MedapServer.UriScheme + "://h/"));
             Assert.IsType<AzureBlobServer>(StorageFactory<IDataStorage>.GetStorage("azure://account/container/"));
+            Assert.IsType<FolderStorage>(StorageFactory<IDataStorage>.GetStorage("velmerix.file:////tmp/upload"));
             Assert.Throws<ArgumentException>(() => StorageFactory<IStorageServer>.GetStorage("gopher://h/"));
         }
 
