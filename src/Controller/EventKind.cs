@@ -8,6 +8,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller
         LocalChange,
         SiblingsChange,
         ParentChange,
-        ChildrenChange
+        ChildrenChange,
+        NoChange
     }
 }

@@ -14,5 +14,6 @@ namespace DE.Velmerix.UniConf.Gui.Properties
         internal static string QuestionContinue => res.GetString("QuestionContinue");
         internal static string ErrorExportTransportConfiguration => res.GetString("ErrorExportTransportConfiguration");
         internal static string ErrorOpenProj => res.GetString("ErrorOpenProj");
+        internal static string PasswordPrompt => res.GetString("PasswordPrompt");
     }
 }

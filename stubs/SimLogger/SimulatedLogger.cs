@@ -128,6 +128,23 @@ namespace SimLogger
         public bool Measuring { get => GetUInt("Measuring") != 0; set => values["Measuring"] = value ? "1" : "0"; }
         public bool CommunicationActive { get => GetUInt("CommunicationActive") != 0; set => values["CommunicationActive"] = value ? "1" : "0"; }
         public bool Overload => GetUInt("Overload") != 0;
+        public byte[] Instrumentation => GetBytes("Instrumentation");
+
+        /// <summary>
+        /// The capabilities as "number=version,version;number=version" ("88=1,2;35=3").
+        /// </summary>
+        public string Capabilities => Get("Capabilities");
+
+        public bool LowBattery => GetUInt("LowBattery") != 0;
+
+        /// <summary>
+        /// Seconds the logger's clock is ahead of the computer's clock.
+        /// </summary>
+        public long ClockOffset
+        {
+            get => long.TryParse(Get("ClockOffset"), NumberStyles.Integer, CultureInfo.InvariantCulture, out long v) ? v : 0;
+            set => values["ClockOffset"] = value.ToString(CultureInfo.InvariantCulture);
+        }
 
         #endregion
 

@@ -15,11 +15,14 @@ namespace DE.Velmerix.UniConf.Base.Model
         private List<IDataLogger> dataLogger;
         [DataMember]
         private List<TransportConfiguration> transportConfigurations;
+        [DataMember]
+        private List<Conversion> conversions;
 
         public Project()
         {
             dataLogger = new List<IDataLogger>();
             transportConfigurations = new List<TransportConfiguration>();
+            conversions = new List<Conversion>();
         }
 
         #region Properties
@@ -60,6 +63,14 @@ namespace DE.Velmerix.UniConf.Base.Model
         /// </summary>
         [DataMember]
         public TransportConfiguration ActiveTransportConfiguration { get; set; }
+
+        public IList<Conversion> Conversions => conversions;
+
+        /// <summary>
+        /// Default conversion of the loggers.
+        /// </summary>
+        [DataMember]
+        public Conversion DefaultConversion { get; set; }
 
         #endregion
 

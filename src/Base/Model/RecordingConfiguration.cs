@@ -39,6 +39,10 @@ namespace DE.Velmerix.UniConf.Base.Model
         [DataMember]
         public string FileName { get; set; }
 
+        public IList<LoggerInterface> Interfaces => interfaces;
+
+        public IList<LoggerOutput> Outputs => outputs;
+
         #endregion
 
         #region Methods

@@ -1,5 +1,4 @@
 using DE.Velmerix.UniConf.Base.Model.Protocols.Asam;
-using DE.Velmerix.UniConf.GuiBase.Model;
 using DE.Velmerix.UniConf.Gui.Controller.SigSrc;
 
 namespace DE.Velmerix.UniConf.Gui.Controller.ChnlGrp

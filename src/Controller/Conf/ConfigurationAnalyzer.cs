@@ -1,12 +1,10 @@
 using DE.Velmerix.UniConf.Base;
-using DE.Velmerix.UniConf.Base.HwDef;
 using DE.Velmerix.UniConf.Base.Model;
 using DE.Velmerix.UniConf.Base.Model.Protocols.Autosar;
 using DE.Velmerix.UniConf.Base.Model.Protocols.Diagnose;
 using DE.Velmerix.UniConf.Base.Model.Protocols.Diagnose.Obd2;
 using DE.Velmerix.UniConf.Base.Model.Protocols.J1939;
 using DE.Velmerix.UniConf.Base.Model.Protocols.SystemSignals;
-using DE.Velmerix.UniConf.Base.Util;
 using DE.Velmerix.UniConf.Gui.Controller.ChnlGrp;
 using DE.Velmerix.UniConf.Gui.Controller.Cond;
 using DE.Velmerix.UniConf.Gui.Controller.Display;

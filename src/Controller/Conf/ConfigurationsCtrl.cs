@@ -15,7 +15,6 @@ using DE.Velmerix.UniConf.GuiBase.Utils;
 // Gui
 using DE.Velmerix.UniConf.Gui.Controller.Components.Encryption;
 using DE.Velmerix.UniConf.Gui.Controller.Proj;
-using DE.Velmerix.UniConf.Gui.Controller.Utils;
 using DE.Velmerix.UniConf.Gui.Properties;
 using DE.Velmerix.UniConf.Gui.Controller.Conf;
 using DE.Velmerix.UniConf.Gui.Controller.Constants;
@@ -330,7 +329,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conf
                 // Errors are logged with the message only and the method returns null; a wrong
                 // password or damaged file shows up this way.
                 res = null;
-                Control.Log(Level.Error, excp.Message);
+                Control.Log(CtrlLogLevel.Error, excp.Message);
             }
             return(res);
         }
@@ -552,7 +551,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conf
             }
             catch (Exception excp)
             {
-                Control.Log(Level.Error, "Error: {0}", excp.Message);
+                Control.Log(CtrlLogLevel.Error, "Error: {0}", excp.Message);
             }
             return(false);
         }

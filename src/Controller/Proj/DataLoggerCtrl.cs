@@ -127,7 +127,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 if (!serNr.IsNullOrEmpty())
                 {
                     bool allow = true;
-                    CorrectSerialNrExt(ref serNr, loggerType);
+                    CorrectSerialNrExt(ref serNr, LoggerType);
                     String invalid = ProjectCtrl.CheckLoggerSerNr(ref serNr, (ProjectCtrl)Parent, Model);
                     if (invalid != null)
                     {
@@ -449,7 +449,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                         newLogger = dataLogger;
                     }
                     project.AddDataLogger(newLogger);
-                    dataLogger = newLogger;
+                    Model = dataLogger = newLogger;
                     // All cached views and flags depend on the concrete logger object and must be
                     // rebuilt after the swap. Type flags come first because later lookups read
                     // them.
@@ -612,7 +612,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                     using (U2DeviceTimedProgress u2d = new U2DeviceTimedProgress(CompleteControl.GetInstance().LoggersDict, false))
                     {
                         UInt32 tout = Program.Settings.UsbSett.ComTimeout;
-                        String comPort = @"\\.\" + "COM" + int.Parse(uri.Substring(10).Trim('/'));
+                        String comPort = @"\\.\" + "COM" + int.Parse(uri.Substring(17).Trim('/'));
                         bool connected;
                         using (var stat = new U2DeviceStatus())
                         {
@@ -705,7 +705,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                     using (U2DeviceTimedProgress u2d = new U2DeviceTimedProgress(CompleteControl.GetInstance().LoggersDict, false))
                     {
                         UInt32 tout = Program.Settings.UsbSett.ComTimeout;
-                        String comPort = @"\\.\" + "COM" + int.Parse(uri.Substring(10).Trim('/'));
+                        String comPort = @"\\.\" + "COM" + int.Parse(uri.Substring(17).Trim('/'));
                         bool connected;
                         using (var stat = new U2DeviceStatus())
                         {
@@ -816,7 +816,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             String comPort = String.Empty;
             if (uri.StartsWith("velmerix.uc2p:///"))
             {
-                comPort = @"\\.\" + "COM" + int.Parse(uri.Substring(10).Trim('/'));
+                comPort = @"\\.\" + "COM" + int.Parse(uri.Substring(17).Trim('/'));
             }
             else if (uri.StartsWith("COM", true, CultureInfo.InvariantCulture))
             {
@@ -1083,7 +1083,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                         problem =  eUpdateProblem.WRONG_TARGET_U2;
                         break;
                     case FwDeviceType.FW_DT_UNICAN2_IAV:
-                        problem = eUpdateProblem.WRONG_TARGET_U2_IAV;
+                        problem = eUpdateProblem.WRONG_TARGET_U2_DORRAVEX;
                         break;
                     case FwDeviceType.FW_DT_UNICAN3:
                         problem = deviceVariant == U3FwDeviceVariant.FW_DV_UC3_AUTO ? eUpdateProblem.WRONG_TARGET_U3_ETH : eUpdateProblem.WRONG_TARGET_U3;
@@ -1219,7 +1219,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
 
             if (uri.StartsWith("velmerix.uc2p:///"))
             {
-                serPort = @"\\.\" + "COM" + int.Parse(uri.Substring(10).Trim('/'));
+                serPort = @"\\.\" + "COM" + int.Parse(uri.Substring(17).Trim('/'));
             }
             else if (uri.StartsWith("COM", true, CultureInfo.InvariantCulture))
             {
@@ -1315,7 +1315,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
 
             if (uri.StartsWith("velmerix.uc2p:///"))
             {
-                serPort = @"\\.\" + "COM" + int.Parse(uri.Substring(10).Trim('/'));
+                serPort = @"\\.\" + "COM" + int.Parse(uri.Substring(17).Trim('/'));
             }
             else if (uri.StartsWith("COM", true, CultureInfo.InvariantCulture))
             {
@@ -1970,7 +1970,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             {
                 // This routine takes the plain COM name, without the \\.\ prefix used for the
                 // device library.
-                comPort = "COM" + int.Parse(uri.Substring(10).Trim('/'));
+                comPort = "COM" + int.Parse(uri.Substring(17).Trim('/'));
             }
             else if (uri.StartsWith("COM", true, CultureInfo.InvariantCulture))
             {
@@ -2008,7 +2008,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 string comPort = string.Empty;
                 if (uri.StartsWith("velmerix.uc2p:///"))
                 {
-                    comPort = @"\\.\" + "COM" + int.Parse(uri.Substring(10).Trim('/'));
+                    comPort = @"\\.\" + "COM" + int.Parse(uri.Substring(17).Trim('/'));
                 }
                 else if (uri.StartsWith("COM", true, CultureInfo.InvariantCulture))
                 {
@@ -2152,7 +2152,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 Uri serverUri;
                 // A conversion with an upload path to a data storage sends files to that path.
                 // Otherwise oldServer, if set, takes precedence over the transport target.
-                if (EffectiveConversion.Dnv == null || EffectiveConversion.UploadPath.DataStorage == null)
+                if (EffectiveConversion?.Dnv == null || EffectiveConversion.UploadPath.DataStorage == null)
                 {
                     serverUri = oldServer ?? EffectiveTConfig.TargetCred;
                 }

@@ -16,11 +16,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
     using DE.Velmerix.UniConf.Gui.Controller.Conf;
     using System.Resources;
     using System.Globalization;
-    using DE.Velmerix.UniConf.Gui.Controller.Metr;
     using DE.Velmerix.UniConf.Base.Basics;
-    using DE.Velmerix.UniConf.GuiBase.Notification;
     using DE.Velmerix.UniConf.GuiBase.Utils;
-    using DE.Velmerix.UniConf.Gui.Controller.Coll;
 
     [Serializable]
     public class ProjectCtrl : Ctrl, IComparable

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using SimLogger;
 
 namespace DE.Velmerix.UniConf.Gui.Controller.Stp
@@ -11,6 +14,14 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Stp
     public class UniCAN2Stp : IDisposable
     {
         protected SimulatedLogger device;
+
+        /// <summary>
+        /// The ports with a logger, where the device would be looked for on the serial ports.
+        /// </summary>
+        public static IList<string> GetPorts()
+        {
+            return SimulatedLogger.Ports;
+        }
 
         /// <summary>
         /// Connects to the logger on the port ("COM3"); <see cref="Connected"/> tells whether one
@@ -53,6 +64,47 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Stp
         public byte[] GetLicensing()
         {
             return device?.Licensing ?? new LicenseInfo().Bindata;
+        }
+
+        /// <summary>
+        /// The instrumentation bytes (layout of <see cref="InstrumentationInfo"/>).
+        /// </summary>
+        public byte[] GetInstrumentation()
+        {
+            return device?.Instrumentation ?? new InstrumentationInfo().Bindata;
+        }
+
+        /// <summary>
+        /// The capabilities the logger reports, each with the versions of its entries.
+        /// </summary>
+        public IDictionary<int, IList<CapabilityEntry>> GetCapabilities()
+        {
+            var caps = new Dictionary<int, IList<CapabilityEntry>>();
+            foreach (string cap in (device?.Capabilities ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] kv = cap.Split('=');
+                caps[int.Parse(kv[0], CultureInfo.InvariantCulture)] = kv[1].Split(',')
+                    .Select(v => new CapabilityEntry { Version = int.Parse(v, CultureInfo.InvariantCulture) }).ToList();
+            }
+            return caps;
+        }
+
+        public bool GetBatteryLow(out bool low)
+        {
+            low = device?.LowBattery ?? false;
+            return device != null;
+        }
+
+        /// <summary>
+        /// Sets the logger's clock to the given time.
+        /// </summary>
+        public bool SetRtc(DateTime time)
+        {
+            if (device == null)
+                return false;
+            device.ClockOffset = (long)(time - DateTime.Now).TotalSeconds;
+            device.Save();
+            return true;
         }
 
         public void Dispose()

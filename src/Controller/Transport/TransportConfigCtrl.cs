@@ -781,7 +781,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
                 case eWlanSec.WPA_PSK:
                 case eWlanSec.WPA2_PSK:
                     wlanConf.WlanSecurity = eWlanSecurity.WPA2_PSK;
-                    wlanConf.NetAuthent = eNetAuthent.AUTH_OPEN;
+                    wlanConf.NetAuthent = eNetAuthent.NONE;
                     wlanConf.Key = string.Empty;
                     wlanConf.EapServerCert = string.Empty;
                     wlanConf.EapUser = string.Empty;
@@ -793,7 +793,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
                 case eWlanSec.WPA_EAP:
                 case eWlanSec.WPA2_EAP:
                     wlanConf.WlanSecurity = eWlanSecurity.WPA2_EAP;
-                    wlanConf.NetAuthent = eNetAuthent.AUTH_EAP;
+                    wlanConf.NetAuthent = eNetAuthent.TTLS_MSCHAPV2;
                     wlanConf.EapServerCert = string.Empty;
                     wlanConf.EapUser = string.Empty;
                     wlanConf.EapAnonUser = string.Empty;

@@ -20,7 +20,6 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 
 	using Proj;
 
-	using UniConfGuiBase;
 
 	/// <summary>
 	/// TransportConfigEventArgs extends the <see cref="CtrlEventArgs"/> by the TransportConfigurationCtrl which owns the event.

@@ -68,6 +68,16 @@ namespace DE.Velmerix.UniConf.Base.Storage.Implementation.LoggerConfig
             configuration = null;
         }
 
+        /// <summary>
+        /// The GUID the configuration gets in the file of a UniCAN 3 logger (format 3) or of the
+        /// other loggers (format 2).
+        /// </summary>
+        public static Guid GetGuid(RecordingConfiguration configuration, bool uniCan3)
+        {
+            var creator = new Rec09Creator { configuration = configuration, format = (byte)(uniCan3 ? 3 : 2) };
+            return creator.GetGuid(creator.GetContent());
+        }
+
         private byte[] GetContent()
         {
             using (MemoryStream ms = new MemoryStream())
