@@ -128,7 +128,8 @@ namespace DE.Velmerix.Library.U2Library
         }
 
         /// <summary>
-        /// Formats the memory card: it is empty afterwards.
+        /// Formats the memory card: it is empty afterwards, and the logger starts again, recording
+        /// on the fresh card.
         /// </summary>
         public U2Result PrepareMemoryCard(uint size)
         {
@@ -144,7 +145,10 @@ namespace DE.Velmerix.Library.U2Library
                     else
                         File.Delete(entries[i]);
                 }
-                return Progress((uint)entries.Length, (uint)entries.Length) ? U2Result.RES_NO_ERROR : U2Result.RES_ERR_ABORTED;
+                if (!Progress((uint)entries.Length, (uint)entries.Length))
+                    return U2Result.RES_ERR_ABORTED;
+                d.CommunicationActive = d.Measuring = true;
+                return U2Result.RES_NO_ERROR;
             });
         }
 
