@@ -143,7 +143,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller
         /// <summary>
         /// Something changed since the summary was opened or saved.
         /// </summary>
-        public bool Modified { get; set; }
+        public bool Modified { get; private set; }
 
         protected override void SetModified()
         {

@@ -9,7 +9,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.ChnlGrp
     /// </summary>
     public class ChannelGrpComCtrl
     {
-        public bool IsActive { get; set; }
+        public bool IsActive { get; }
         public IEnumerable<SignalCtrl> Channels { get; } = new List<SignalCtrl>();
     }
 

@@ -53,6 +53,6 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Cond
     /// </summary>
     public class TriggerCtrl
     {
-        public eTriggerType TriggerType { get; set; }
+        public eTriggerType TriggerType { get; }
     }
 }

@@ -114,7 +114,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conf
 
         public ConfigurationOverview GetConfigurationOverview(Rec09Overview overview)
         {
-            return new ConfigurationOverview(Name, FileName, overview.Guid, overview.Content.Length);
+            return new ConfigurationOverview(Name, overview.Guid);
         }
 
         /// <summary>

@@ -95,17 +95,13 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conf
     /// </summary>
     public class ConfigurationOverview
     {
-        public ConfigurationOverview(string name, string fileName, Guid guid, long size)
+        public ConfigurationOverview(string name, Guid guid)
         {
             Name = name;
-            FileName = fileName;
             Guid = guid;
-            Size = size;
         }
 
         public string Name { get; }
-        public string FileName { get; }
         public Guid Guid { get; }
-        public long Size { get; }
     }
 }

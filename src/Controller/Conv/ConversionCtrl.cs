@@ -19,15 +19,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conv
             Model = this.conv = conv;
         }
 
-        public override string Name
-        {
-            get => conv.Name;
-            set
-            {
-                conv.Name = value;
-                SetModified();
-            }
-        }
+        public override string Name => conv.Name;
 
         /// <summary>
         /// The conversion service; null when the conversion has none.

@@ -8,7 +8,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.MsgGrp
     /// </summary>
     public class MessageGrpCtrl
     {
-        public bool IsActive { get; set; }
+        public bool IsActive { get; }
         public IEnumerable<FilterCtrl> Filters { get; } = new List<FilterCtrl>();
     }
 }

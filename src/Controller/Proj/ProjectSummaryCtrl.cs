@@ -23,22 +23,6 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
 
         public ProjectsCtrl Projects { get; }
 
-        public override void CheckErrors(INotificationCollection incidents)
-        {
-            Configs.CheckErrors(incidents);
-            Projects.CheckErrors(incidents);
-        }
-
-        /// <summary>
-        /// Called when the project summary was saved.
-        /// </summary>
-        public void Saved()
-        {
-            Configs.Saved();
-            foreach (ProjectCtrl project in Projects.Projects)
-                project.Saved();
-        }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing)

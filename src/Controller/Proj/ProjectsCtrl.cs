@@ -87,12 +87,6 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             return GetNewName(res.GetString("NewName"), projects);
         }
 
-        public override void CheckErrors(INotificationCollection incidents)
-        {
-            foreach (ProjectCtrl project in projects)
-                project.CheckErrors(incidents);
-        }
-
         /// <summary>
         /// Whether the logger on the port reports a low battery.
         /// </summary>

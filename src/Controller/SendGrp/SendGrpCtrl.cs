@@ -7,7 +7,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.SendGrp
     /// </summary>
     public class SendGrpCtrl
     {
-        public TriggerCtrl Trigger { get; set; }
+        public TriggerCtrl Trigger { get; }
     }
 
     /// <summary>

@@ -1,5 +1,3 @@
-using DE.Velmerix.UniConf.Gui.Controller.Components;
-
 namespace DE.Velmerix.UniConf.Gui.Controller.SigSrc
 {
     /// <summary>
@@ -7,7 +5,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.SigSrc
     /// </summary>
     public class SignalCtrl
     {
-        public object Model { get; set; }
+        public object Model { get; }
     }
 
     /// <summary>
@@ -15,16 +13,16 @@ namespace DE.Velmerix.UniConf.Gui.Controller.SigSrc
     /// </summary>
     public class ProtocolDeviceCtrl
     {
-        public string SeedKeyDll { get; set; }
-        public BlockReadCtrl BlockRead { get; set; }
+        public string SeedKeyDll { get; }
+        public BlockReadCtrl BlockRead { get; }
     }
 
     /// <summary>
     /// Reading memory blocks of a protocol device.
     /// </summary>
-    public class BlockReadCtrl : IHasActive
+    public class BlockReadCtrl
     {
-        public bool Active { get; set; }
+        public bool Active { get; }
     }
 
     public class CcpDeviceCtrl : ProtocolDeviceCtrl
@@ -33,12 +31,12 @@ namespace DE.Velmerix.UniConf.Gui.Controller.SigSrc
 
     public class XcpDeviceCtrl : ProtocolDeviceCtrl
     {
-        public bool UsesSeparateInterface { get; set; }
+        public bool UsesSeparateInterface { get; }
 
         /// <summary>
         /// The CAN or Ethernet interface the device is reached on.
         /// </summary>
-        public object Interface { get; set; }
+        public object Interface { get; }
     }
 
     /// <summary>
