@@ -50,5 +50,28 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Controller
             Assert.True(project.TConfigs.DeleteTConfig(config));
             Assert.Empty(((Project)project.Model).TransportConfigurations);
         }
+    
+        [Fact]
+        public void ConnectionTypeBringsItsHardwareInterface()
+        {
+            ProjectCtrl project = ProjectCtrlTests.NewProject();
+            project.CreateLogger("100-CAN2L", eLoggerType.Art1130101);
+            TransportConfigCtrl config = project.TConfigs.CreateTConfig(null, eProjectType.Local);
+            var model = (TransportConfiguration)config.Model;
+
+            config.ConnectionType = eConnectionType.WLAN;
+            Assert.IsType<Wlan>(model.HardwareInterface);
+            Assert.True(config.UseAnyNetwork);
+            var incidents = new DE.Velmerix.UniConf.Gui.Controller.NotificationCollection();
+            config.CheckErrors(incidents);
+            Assert.Contains(incidents, n => n.Code == 9531);
+
+            config.ConnectionType = eConnectionType.MODEM;
+            Assert.IsType<Modem>(model.HardwareInterface);
+            Assert.Equal(eConnectionType.MODEM, config.ConnectionType);
+            config.ConnectionType = eConnectionType.NONE;
+            Assert.Null(model.HardwareInterface);
+            Assert.False(config.UseAnyNetwork);
+        }
     }
 }

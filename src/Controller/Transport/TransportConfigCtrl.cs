@@ -135,6 +135,37 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
                 }
                 return (eConnectionType)connectionType;
             }
+            // A new type gets a new hardware interface: a basic modem, or a WLAN, LAN or RNDIS
+            // interface with default settings; NONE removes it.
+            set
+            {
+                if (value == ConnectionType)
+                    return;
+                switch (value)
+                {
+                    case eConnectionType.MODEM:
+                        config.HardwareInterface = CreateBasicModem();
+                        break;
+                    case eConnectionType.WLAN:
+                        config.HardwareInterface = new Wlan { WlanSecurity = eWlanSecurity.WPA2_PSK };
+                        break;
+                    case eConnectionType.LAN:
+                        config.HardwareInterface = new Lan();
+                        break;
+                    case eConnectionType.RNDIS:
+                        config.HardwareInterface = new RndisUsb();
+                        break;
+                    default:
+                        config.HardwareInterface = null;
+                        break;
+                }
+                modem = config.HardwareInterface as Modem;
+                ppp = modem?.PppConnection;
+                simCard = modem?.SimCardGprs;
+                networkDataInterface = config.HardwareInterface as NetworkDataInterface;
+                connectionType = value;
+                OnTConfigChanged(EventKind.ChildrenChange);
+            }
         }
 
         public bool IsNetAvailable
