@@ -146,6 +146,24 @@ namespace SimLogger
             set => values["ClockOffset"] = value.ToString(CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// A status value the running logger reports (a device.txt key such as StartReason,
+        /// NetworkStatus or Group1.DataSize); 0 when the file holds none.
+        /// </summary>
+        public uint GetStatus(string key) => GetUInt(key);
+
+        /// <summary>
+        /// A licence sent to the simulated logger is always refused: it keeps its licences.
+        /// </summary>
+        public bool AcceptLicensing(byte[] licensing) => false;
+
+        /// <summary>
+        /// The file of one slot of the logger's certificate store (folder cert/): the key type
+        /// (root certificate, server certificate, private key) of a certificate class.
+        /// </summary>
+        public string CertificateFile(int certClass, int keyType) =>
+            Path.Combine(Folder, "cert", certClass.ToString(CultureInfo.InvariantCulture) + "_" + keyType.ToString(CultureInfo.InvariantCulture) + ".der");
+
         #endregion
 
         #region Values

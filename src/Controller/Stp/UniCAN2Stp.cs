@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using SimLogger;
 
@@ -105,6 +106,55 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Stp
             device.ClockOffset = (long)(time - DateTime.Now).TotalSeconds;
             device.Save();
             return true;
+        }
+
+        /// <summary>
+        /// The logger's clock.
+        /// </summary>
+        public bool GetRtc(out DateTime time)
+        {
+            time = DateTime.Now.AddSeconds(device?.ClockOffset ?? 0);
+            return device != null;
+        }
+
+        /// <summary>
+        /// A value of the running logger's status by its name (StartReason, StartCounter,
+        /// NetworkStatus, AppliStatus, DeviceVariant, Groups, Group1.DataSize …).
+        /// </summary>
+        public uint ReadStatus(string item)
+        {
+            return device?.GetStatus(item) ?? 0;
+        }
+
+        /// <summary>
+        /// Sends the licence bytes (layout of <see cref="LicenseInfo"/>); false when the logger
+        /// refuses them.
+        /// </summary>
+        public bool SendLicensing(byte[] licensing)
+        {
+            return device != null && device.AcceptLicensing(licensing);
+        }
+
+        /// <summary>
+        /// Writes a certificate or key (DER or PEM bytes) into the logger's certificate store.
+        /// </summary>
+        internal bool WriteKey(Proj.eCertificateClass certClass, KeyType type, byte[] data)
+        {
+            if (device == null)
+                return false;
+            string file = device.CertificateFile((int)certClass, (int)type);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllBytes(file, data);
+            return true;
+        }
+
+        /// <summary>
+        /// A certificate or key of the logger's certificate store; null when the slot is empty.
+        /// </summary>
+        internal byte[] ReadKey(Proj.eCertificateClass certClass, KeyType type)
+        {
+            string file = device?.CertificateFile((int)certClass, (int)type);
+            return file != null && File.Exists(file) ? File.ReadAllBytes(file) : null;
         }
 
         public void Dispose()
