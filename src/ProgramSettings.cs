@@ -33,7 +33,7 @@ namespace DE.Velmerix.UniConf.Gui
             /// Logger types (bit mask of <see cref="eLoggerType"/>) that the selections leave out.
             /// </summary>
             public ulong IgnoreArt { get; set; }
-            public string DnvUser { get; set; } = string.Empty;
+            public string DnvUser { get; set; } = Environment.UserName;
             public eLoggerType LoggerType { get; set; }
         }
 

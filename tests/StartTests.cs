@@ -19,7 +19,7 @@ namespace DE.Velmerix.UniConf.Gui.Tests
             {
                 var all = Descendants(form).ToList();
                 Assert.Equal("SolviTo", form.Text);
-                Assert.Contains(all, c => c is View.SimpleProjectExplorer);
+                Assert.Contains(all, c => c is Gui.View.SimpleProjectExplorer);
                 Assert.Contains(all, c => c is PropertyGrid);
                 Assert.Contains(all, c => c is ListView);
                 var file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];

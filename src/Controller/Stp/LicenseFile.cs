@@ -23,6 +23,14 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Stp
         private byte[] licensing;
 
         /// <summary>
+        /// The licence bytes read by <see cref="Load"/>; null before, or when the file was not valid.
+        /// </summary>
+        public byte[] Licensing
+        {
+            get { return licensing; }
+        }
+
+        /// <summary>
         /// Reads the licence file <paramref name="path"/>; false when the file is missing, or when a
         /// line is not "Key=Value" or the "Licensing" value is not 16 bytes of hex digits.
         /// </summary>

@@ -45,7 +45,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 				project = value;
 				// The upload default follows the project's transport settings and overrides the
 				// checked state set in the constructor; this setter needs a non-null project.
-				bool uploadOnline = project.TConfigs.DefaultTransportConfig.UseAnyNetwork;
+				bool uploadOnline = project.TConfigs.DefaultTransportConfig?.UseAnyNetwork == true;
 				cbPrepFTP.Checked = uploadOnline;
 			}
 		}
