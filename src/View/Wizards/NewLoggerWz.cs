@@ -26,7 +26,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
             {
                 eLoggerType type = (eLoggerType)row[0];
                 if (LoggerFamiliyAttribute.IsIav(type) == ssl)
-                    cbType.Items.Add(new Choice(type, (string)row[1]));
+                    cbType.Items.Add(new NewProjectWz.Choice(type, (string)row[1]));
             }
             cbType.SelectedIndex = 0;
             cbType.SelectedIndexChanged += (s, e) => ShowSerNo();
@@ -50,12 +50,12 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
         /// </summary>
         public eLoggerType LoggerType
         {
-            get { return ((Choice)cbType.SelectedItem).Value; }
+            get { return (eLoggerType)((NewProjectWz.Choice)cbType.SelectedItem).Value; }
             set
             {
-                foreach (Choice c in cbType.Items)
+                foreach (NewProjectWz.Choice c in cbType.Items)
                 {
-                    if (c.Value == value)
+                    if ((eLoggerType)c.Value == value)
                         cbType.SelectedItem = c;
                 }
             }
@@ -131,7 +131,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(NewLoggerWz));
-            this.page = new Page();
+            this.page = new NewProjectWz.Page();
             this.table = new TableLayoutPanel();
             this.lbType = new Label();
             this.cbType = new ComboBox();
@@ -234,31 +234,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 
         #region Members
 
-        /// <summary>
-        /// The page; <see cref="Changed"/> lets the wizard show its button settings again.
-        /// </summary>
-        private class Page : WizardBannerPage
-        {
-            public void Changed() => OnUpdateWizardSettingsRequired(EventArgs.Empty);
-        }
-
-        /// <summary>
-        /// A logger type with its description, as a combo box item.
-        /// </summary>
-        private class Choice
-        {
-            public Choice(eLoggerType value, string text)
-            {
-                Value = value;
-                Text = text;
-            }
-
-            public eLoggerType Value { get; }
-            public string Text { get; }
-            public override string ToString() => Text;
-        }
-
-        private Page page;
+        private NewProjectWz.Page page;
         private TableLayoutPanel table;
         private Label lbType;
         private ComboBox cbType;

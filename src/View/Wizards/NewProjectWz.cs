@@ -595,9 +595,10 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
         #region Members
 
         /// <summary>
-        /// A page; <see cref="Changed"/> lets the wizard show its button settings again.
+        /// A page; <see cref="Changed"/> lets the wizard show its button settings again (also
+        /// the page of <see cref="NewLoggerWz"/>).
         /// </summary>
-        private class Page : WizardBannerPage
+        internal class Page : WizardBannerPage
         {
             public void Changed() => OnUpdateWizardSettingsRequired(EventArgs.Empty);
         }
@@ -605,7 +606,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
         /// <summary>
         /// An enum value with its text, as a combo box item.
         /// </summary>
-        private class Choice
+        internal class Choice
         {
             public Choice(object value, string text)
             {
