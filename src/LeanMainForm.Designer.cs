@@ -19,7 +19,14 @@ namespace DE.Velmerix.UniConf.Gui
         {
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.miFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.components = new System.ComponentModel.Container();
+            this.miNewProject = new System.Windows.Forms.ToolStripMenuItem();
+            this.miOpen = new System.Windows.Forms.ToolStripMenuItem();
+            this.miSave = new System.Windows.Forms.ToolStripMenuItem();
+            this.miSaveAs = new System.Windows.Forms.ToolStripMenuItem();
+            this.miSepExit = new System.Windows.Forms.ToolStripSeparator();
             this.miExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.hotPlugTimer = new System.Windows.Forms.Timer(this.components);
             this.splitMain = new System.Windows.Forms.SplitContainer();
             this.splitTop = new System.Windows.Forms.SplitContainer();
             this.explorer = new DE.Velmerix.UniConf.Gui.View.SimpleProjectExplorer();
@@ -50,9 +57,45 @@ namespace DE.Velmerix.UniConf.Gui
             // miFile
             // 
             this.miFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.miNewProject,
+            this.miOpen,
+            this.miSave,
+            this.miSaveAs,
+            this.miSepExit,
             this.miExit});
             this.miFile.Name = "miFile";
             this.miFile.Text = "&File";
+            // 
+            // miNewProject
+            // 
+            this.miNewProject.Name = "miNewProject";
+            this.miNewProject.Text = "&New project...";
+            this.miNewProject.Click += new System.EventHandler(this.miNewProject_Click);
+            // 
+            // miOpen
+            // 
+            this.miOpen.Name = "miOpen";
+            this.miOpen.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O;
+            this.miOpen.Text = "&Open...";
+            this.miOpen.Click += new System.EventHandler(this.miOpen_Click);
+            // 
+            // miSave
+            // 
+            this.miSave.Name = "miSave";
+            this.miSave.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S;
+            this.miSave.Text = "&Save";
+            this.miSave.Click += new System.EventHandler(this.miSave_Click);
+            // 
+            // miSaveAs
+            // 
+            this.miSaveAs.Name = "miSaveAs";
+            this.miSaveAs.Text = "Save &as...";
+            this.miSaveAs.Click += new System.EventHandler(this.miSaveAs_Click);
+            // 
+            // hotPlugTimer
+            // 
+            this.hotPlugTimer.Interval = 2000;
+            this.hotPlugTimer.Tick += new System.EventHandler(this.hotPlugTimer_Tick);
             // 
             // miExit
             // 
@@ -142,7 +185,13 @@ namespace DE.Velmerix.UniConf.Gui
 
         private System.Windows.Forms.MenuStrip menuStrip;
         private System.Windows.Forms.ToolStripMenuItem miFile;
+        private System.Windows.Forms.ToolStripMenuItem miNewProject;
+        private System.Windows.Forms.ToolStripMenuItem miOpen;
+        private System.Windows.Forms.ToolStripMenuItem miSave;
+        private System.Windows.Forms.ToolStripMenuItem miSaveAs;
+        private System.Windows.Forms.ToolStripSeparator miSepExit;
         private System.Windows.Forms.ToolStripMenuItem miExit;
+        private System.Windows.Forms.Timer hotPlugTimer;
         private System.Windows.Forms.SplitContainer splitMain;
         private System.Windows.Forms.SplitContainer splitTop;
         private DE.Velmerix.UniConf.Gui.View.SimpleProjectExplorer explorer;

@@ -7,10 +7,13 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DE.Velmerix.UniConf.Base.Model;
+using DE.Velmerix.UniConf.Base.Storage;
+using DE.Velmerix.UniConf.Gui.Controller.Components.Encryption;
 using DE.Velmerix.UniConf.Gui.Controller.Conf;
 using DE.Velmerix.UniConf.Gui.Controller.Proj;
 using DE.Velmerix.UniConf.Gui.Controller.Stp;
 using DE.Velmerix.UniConf.Gui.Properties;
+using DE.Velmerix.UniConf.GuiBase.TaskDialog;
 
 namespace DE.Velmerix.UniConf.Gui.Controller
 {
@@ -137,7 +140,90 @@ namespace DE.Velmerix.UniConf.Gui.Controller
             Summary?.Dispose();
             Summary = model == null ? null : new ProjectSummaryCtrl(this, model);
             Modified = false;
+            SummaryFile = null;
             return Summary;
+        }
+
+        /// <summary>
+        /// The file of the open summary; null until it was opened from or saved to a file.
+        /// </summary>
+        public string SummaryFile { get; private set; }
+
+        /// <summary>
+        /// Opens the summary of the file, compressed and encrypted by its extension.
+        /// </summary>
+        /// <returns>null when the file could not be read or no password was given</returns>
+        public ProjectSummaryCtrl LoadSummary(string file)
+        {
+            try
+            {
+                LoadSaveHelper.GetCompressEnc(file, ApplicationResources.ProjectSummaryExt, out bool compr, out bool enc);
+                string pwd = null;
+                if (enc && !AskForPasswort(false, out pwd))
+                    return null;
+                ProjectSummary model;
+                using (var stream = new LoadFromProtectedStream(ProjEncrStrength, file, pwd, compr))
+                    model = StorageFactory<IProjectStorage>.GetStorage(stream, new Uri(file).ToString()).LoadSummary();
+                OpenSummary(model);
+                SummaryFile = file;
+                return Summary;
+            }
+            catch (Exception ex)
+            {
+                Log(CtrlLogLevel.Error, "{0}: {1}", file, ex.Message);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Saves the open summary to the file, compressed and encrypted by its extension.
+        /// </summary>
+        public bool SaveSummary(string file)
+        {
+            try
+            {
+                LoadSaveHelper.GetCompressEnc(file, ApplicationResources.ProjectSummaryExt, out bool compr, out bool enc);
+                string pwd = null;
+                if (enc && !AskForPasswort(true, out pwd))
+                    return false;
+                using (var stream = new SaveToProtectedStream(ProjEncrStrength, file, pwd, compr))
+                    StorageFactory<IProjectStorage>.GetStorage(stream, new Uri(file).ToString()).Write((ProjectSummary)Summary.Model);
+                Summary.Configs.Saved();
+                foreach (ProjectCtrl project in Summary.Projects.Projects)
+                    project.Saved();
+                SummaryFile = file;
+                Modified = false;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Log(CtrlLogLevel.Error, "{0}: {1}", file, ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Before an export: a modified summary must be saved first; the user may refuse.
+        /// </summary>
+        /// <returns>true when nothing is left unsaved</returns>
+        public bool ProjectSaveRequest(View.ExplorerPane owner)
+        {
+            if (!Modified)
+                return true;
+            if (TskDialog.MessageBox(owner?.MainAppWindow, ApplicationResources.ApplicationName, MainTextResources.SaveRequest,
+                    string.Empty, eTaskDialogButtons.YesNo, eSysIcons.Question) != DialogResult.Yes)
+                return false;
+            string file = SummaryFile;
+            if (file == null)
+            {
+                using (var dlg = new SaveFileDialog { Filter = ApplicationResources.ProjectSummarySaveFilter, InitialDirectory = Settings.Default.ProjSummaryDir })
+                {
+                    if (dlg.ShowDialog(owner) != DialogResult.OK)
+                        return false;
+                    file = dlg.FileName;
+                }
+            }
+            return SaveSummary(file);
         }
 
         /// <summary>

@@ -15,5 +15,7 @@ namespace DE.Velmerix.UniConf.Gui.Properties
         internal static string ErrorExportTransportConfiguration => res.GetString("ErrorExportTransportConfiguration");
         internal static string ErrorOpenProj => res.GetString("ErrorOpenProj");
         internal static string PasswordPrompt => res.GetString("PasswordPrompt");
+        internal static string SaveRequest => res.GetString("SaveRequest");
+        internal static string ErrorSaveProj => res.GetString("ErrorSaveProj");
     }
 }

@@ -9,6 +9,8 @@ namespace DE.Velmerix.UniConf.Base.Storage
     {
         bool Write(Project project);
         Project Load();
+        bool Write(ProjectSummary summary);
+        ProjectSummary LoadSummary();
     }
 
     /// <summary>

@@ -743,7 +743,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             [NotifyParentProperty(true)]
             public bool HasDCHousing
             {
-                get { return node.logger.Instrumentation.IsDch || node.logger.Instrumentation.LogType == (int)eLoggerType.USBCAN2_SSL; }
+                get { return node.logger.Instrumentation.IsDch || node.logger.Instrumentation.LogType == (int)eInstrumentation.USBCAN2_SSL; }
             }
             /// <summary>
             /// Logger can act as a USB host controller
@@ -2222,10 +2222,10 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             // Server entries are enabled only when a network transport is configured. For FTPS,
             // both the Dnv and the upload data storage path of the effective conversion must also
             // be set.
-            bool enaFtp = logger.EffectiveTConfig.UseAnyNetwork;
+            bool enaFtp = logger.EffectiveTConfig?.UseAnyNetwork == true;
             if (enaFtp && tCfg.ServerType == ServerType.ServerFtps)
             {
-                if (logger.EffectiveConversion.Dnv == null || logger.EffectiveConversion.UploadPath.DataStorage == null)
+                if (logger.EffectiveConversion?.Dnv == null || logger.EffectiveConversion?.UploadPath.DataStorage == null)
                 {
                     enaFtp = false;
                 }
@@ -2241,7 +2241,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             miFirmwDl.Enabled = enaFtp;
             miLicsDl.Enabled = enaFtp;
             // Moving configurations also needs a non-empty UNC upload path.
-            miMoveFtp.Enabled = enaFtp && !string.IsNullOrEmpty(logger.EffectiveConversion.UploadPath.UncPath);
+            miMoveFtp.Enabled = enaFtp && !string.IsNullOrEmpty(logger.EffectiveConversion?.UploadPath.UncPath);
         }
 
         private void smOnCard_DropDownOpening(object sender, EventArgs e)
@@ -2262,7 +2262,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             smOnUsb.Enabled = conn;
 
             miCurrMeasVals.Enabled = logger.IsUniCan3 & conn;
-            bool isMedap = logger.EffectiveTConfig.UseMedapDataUpload;
+            bool isMedap = logger.EffectiveTConfig?.UseMedapDataUpload == true;
             // SSL-family or Medap upload shows the folder export instead of the server menu.
             // Exactly one of the two is visible.
             if (sslFamily | isMedap)
@@ -2403,6 +2403,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
         {
             NotificationCollection ncoll = new NotificationCollection();
             // Only errors stop the export; warnings are published but do not block it.
+            if (logger.EffectiveConfig == null) ncoll.Add(new Notification(Notification.eSeverity.Error, 9300, logger.Name, string.Empty)); else
             logger.EffectiveConfig.CheckErrors(ncoll);
             Notification.eSeverity maxseverity = ncoll.GetMaxSeverity(Notification.eSeverity.Error);
             ((ownerWindow.MainAppWindow as LeanMainForm) ?? null)?.PublishIncidents(ncoll);
@@ -2463,7 +2464,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
         {
             // Formatting runs only with encryption on, a non-empty password and a real strength.
             // Otherwise the click does nothing.
-            if (DeviceEncrypted && !string.IsNullOrEmpty(DevicePassword) && DeviceEncrStrength != eEncryptionStrength.NoSecurity)
+            if (DeviceEncrypted && !string.IsNullOrEmpty(DevicePassword) && DeviceEncrStrength != eEncryptionStrength.None)
             {
                 // we don't need any selection, just format this device.
                 CfcFormatWz wiz = new CfcFormatWz(logger, eCardLocation.CardReader, true);
@@ -2496,7 +2497,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                 try
                 {
                     // copy to selected reader
-                    String drive = selDrive.ContainerPath.Substring(12, 2);
+                    String drive = selDrive.ContainerPath.Substring(17);
                     // format the card before copying the firmware
                     if (Shell32.FormatDrive(Application.OpenForms[0], drive) != 0)
                     {
@@ -2667,7 +2668,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
 
         void miUsbFormat_Click(object sender, EventArgs e)
         {
-            if (DeviceEncrypted && !string.IsNullOrEmpty(DevicePassword) && DeviceEncrStrength != eEncryptionStrength.NoSecurity)
+            if (DeviceEncrypted && !string.IsNullOrEmpty(DevicePassword) && DeviceEncrStrength != eEncryptionStrength.None)
             {
                 // we don't need any selection, just format this device.
                 CfcFormatWz wiz = new CfcFormatWz(logger, eCardLocation.DataLogger, false);

@@ -11,9 +11,7 @@ using DE.Velmerix.UniConf.Gui.Controller.Proj;
 using DE.Velmerix.UniConf.Gui.Controller.Conf;
 using DE.Velmerix.UniConf.Gui.Controller.Transport;
 using DE.Velmerix.UniConf.Gui.View.Wizards;
-using DE.Velmerix.UniConf.Base.Controller;
 using DE.Velmerix.UniConf.Base.Model;
-using DE.Velmerix.UniConf.GuiBase.Controller;
 using DE.Velmerix.UniConf.Gui.View.Transport;
 
 namespace DE.Velmerix.UniConf.Gui.View.Proj
@@ -217,6 +215,14 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
 
             // Refreshes the root text so the project count includes the new node.
             Update();
+        }
+
+        /// <summary>
+        /// Neues Projekt erstellen (Datei-Menü des Hauptfensters)
+        /// </summary>
+        internal void NewProject()
+        {
+            miNewPrj_Click(this, EventArgs.Empty);
         }
 
         /// <summary>

@@ -11,20 +11,16 @@ using System.IO;
 using DE.Velmerix.UniConf.GuiBase;
 using DE.Velmerix.UniConf.Gui.Controller;
 using DE.Velmerix.UniConf.Gui.Controller.Proj;
-using DE.Velmerix.UniConf.Gui.Controller.Cns;
 using DE.Velmerix.UniConf.Gui.Controller.Stp;
 using DE.Velmerix.UniConf.Gui.Properties;
 using DE.Velmerix.UniConf.Gui.View.Wizards;
 using DE.Velmerix.UniConf.Gui.View.Attributes;
 using DE.Velmerix.UniConf.GuiBase.Attributes;
-using DE.Velmerix.UniConf.GuiBase.Reporting;
-using DE.Velmerix.UniConf.GuiBase.Log;
 using DE.Velmerix.UniConf.GuiBase.TaskDialog;
 using DE.Velmerix.UniConf.GuiBase.Controls;
 using DE.Velmerix.UniConf.Gui.Controller.Transport;
 using DE.Velmerix.UniConf.Gui.Controller.Conf;
 using DE.Velmerix.UniConf.Gui.Controller.Conv;
-using DE.Velmerix.UniConf.Gui.Controller.InstrumentProt;
 using DE.Velmerix.UniConf.Gui.View.Components;
 using DE.Velmerix.UniConf.Gui.Controller.Constants;
 
@@ -447,7 +443,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             // UseAnyNetwork on the default transport config is read each time the submenu opens,
             // so it reflects the current default. Without any network every transfer item is
             // disabled. The state display item is always disabled.
-            bool any = project.TConfigs.DefaultTransportConfig.UseAnyNetwork;
+            bool any = project.TConfigs.DefaultTransportConfig?.UseAnyNetwork == true;
             miDspState.Enabled = false;
             miRecCfgIm.Enabled = any;
             miTrnCfgIm.Enabled = any;
@@ -646,6 +642,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             NotificationCollection ret = new NotificationCollection();
             foreach (DataLoggerCtrl logger in project.Loggers)
             {
+                if (logger.EffectiveConfig == null) ret.Add(new Notification(Notification.eSeverity.Error, 9300, logger.Name, string.Empty)); else
                 logger.EffectiveConfig.CheckErrors(ret);
             }
             Notification.eSeverity maxSeverity = ret.GetMaxSeverity(Notification.eSeverity.Error);
@@ -763,7 +760,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                         TskDialog.MessageBox(ApplicationResources.ApplicationName,
                             Res.GetString("NhdDevUnknown"), 
                             string.Format(Res.GetString("NhdFormDescr"), 
-                                Res.GetString(dev.Instrumentation.LogType == eInstrumentation.LLX ? "NhdDevType0" : "NhdDevType1"), 
+                                Res.GetString(dev.Instrumentation.LogType == (int)eInstrumentation.LLX ? "NhdDevType0" : "NhdDevType1"), 
                                 dev.SerialNo),
                             eTaskDialogButtons.Ok, eSysIcons.Warning
                             );
@@ -820,7 +817,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                     bool f3 = LoggerFamiliyAttribute.IsUniCan3(tos);
                     string msg = string.Format(Res.GetString("NhdFormDescr"), m, dev.SerialNo);
                     string tit = string.Format(Res.GetString("NhdTitle")
-                                              ,Res.GetString(f3 ? "NhdDevType2" : dev.Instrumentation.LogType == eInstrumentation.LLX ? "NhdDevType0" : "NhdDevType1")
+                                              ,Res.GetString(f3 ? "NhdDevType2" : dev.Instrumentation.LogType == (int)eInstrumentation.LLX ? "NhdDevType0" : "NhdDevType1")
                                               );
                     string opt = VDataLogger.GetOptionText(dev);
                     eUsbActions? mret= dscs.Show(e.Owner, ApplicationResources.ApplicationName, tit, msg, opt, string.Empty, string.Empty,

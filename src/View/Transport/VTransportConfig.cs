@@ -16,7 +16,6 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
     using DE.Velmerix.UniConf.GuiBase.Attributes;
     using DE.Velmerix.UniConf.GuiBase.Controls;
     using DE.Velmerix.UniConf.GuiBase.TaskDialog;
-    using DE.Velmerix.UniConf.GuiBase.XmlSerialization;
     using System.IO;
     using DE.Velmerix.UniConf.GuiBase.Properties;
 
@@ -488,14 +487,14 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         {
             // Every NoTransport check below hides the remote settings when the config has no
             // transport at all.
-            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NoTransport;
+            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE;
         }
 
         [PropertyAttributesProvider("RemoteCfgStd")]
         public virtual void RemoteCfgStd(PropertyAttributes a)
         {
             // Also hidden when Medap data upload is used.
-            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NoTransport
+            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE
                 && !trConfig.UseMedapDataUpload;
         }
 
@@ -504,7 +503,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         {
             // A derived node can set hideServerType to suppress this row regardless of connection
             // type.
-            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NoTransport && !hideServerType;
+            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE && !hideServerType;
         }
 
         [PropertyAttributesProvider("ShowForceMdmUpd")]
@@ -528,34 +527,34 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         public virtual void TrStartUpAtt(PropertyAttributes a)
         {
             // Start-up timing values are shown only while start-up transfer is active.
-            a.IsBrowsable = trConfig.TrStartUp && trConfig.ConnectionType != eConnectionType.NoTransport;
+            a.IsBrowsable = trConfig.TrStartUp && trConfig.ConnectionType != eConnectionType.NONE;
         }
 
         [PropertyAttributesProvider("TrPeriodAtt")]
         public virtual void TrPeriodAtt(PropertyAttributes a)
         {
             // Period values are shown only while periodic transfer is active.
-            a.IsBrowsable = trConfig.TrPeriod && trConfig.ConnectionType != eConnectionType.NoTransport;
+            a.IsBrowsable = trConfig.TrPeriod && trConfig.ConnectionType != eConnectionType.NONE;
         }
 
         [PropertyAttributesProvider("TrEndAtt")]
         public virtual void TrEndAtt(PropertyAttributes a)
         {
             // End timing values are shown only while end transfer is active.
-            a.IsBrowsable = trConfig.TrEnd && trConfig.ConnectionType != eConnectionType.NoTransport;
+            a.IsBrowsable = trConfig.TrEnd && trConfig.ConnectionType != eConnectionType.NONE;
         }
 
         [PropertyAttributesProvider("OnlyExpert")]
         public virtual void OnlyExpert(PropertyAttributes a)
         {
             // Retry and UUID rows need expert mode as well as a transport.
-            a.IsBrowsable = Program.Settings.Expert && trConfig.ConnectionType != eConnectionType.NoTransport;
+            a.IsBrowsable = Program.Settings.Expert && trConfig.ConnectionType != eConnectionType.NONE;
         }
 
         [PropertyAttributesProvider("UseAnyNetwork")]
         public virtual void UseAnyNetwork(PropertyAttributes a)
         {
-            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NoTransport;
+            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE;
         }
 
         [PropertyAttributesProvider("UseWLAN")]
@@ -624,21 +623,21 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         public virtual void ShowSimpleServer(PropertyAttributes a)
         {
             // The simple server block covers the FTP, SFTP and FTPS server types only.
-            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NoTransport 
+            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE 
                 && trConfig?.ServerType is ServerType.ServerFtp or ServerType.ServerSftp or ServerType.ServerFtps;
         }
 
         [PropertyAttributesProvider("ShowMedapServer")]
         public virtual void ShowMedapServer(PropertyAttributes a)
         {
-            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NoTransport
+            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE
                 && trConfig?.ServerType == ServerType.ServerMedap;
         }
 
         [PropertyAttributesProvider("ShowAzureServer")]
         public virtual void ShowAzureServer(PropertyAttributes a)
         {
-            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NoTransport 
+            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE 
                 && trConfig?.ServerType == ServerType.ServerAzure;
         }
 
@@ -646,7 +645,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         public virtual void ShowMqttServer(PropertyAttributes a)
         {
             // MQTT server rows follow the enable switch and are hidden when there is no transport.
-            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NoTransport 
+            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE 
                 && trConfig?.UseMqtt == true;
         }
 
@@ -656,9 +655,9 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
             // The URI is hidden when connection testing is Disabled. It is shown but read-only for
             // any other value except Enabled, so it can only be edited when the setting is exactly
             // Enabled.
-            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NoTransport
+            a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE
                 && trConfig?.ConnTestSett != eConnTestSett.Disabled;
-            a.IsReadOnly = trConfig.ConnectionType == eConnectionType.NoTransport
+            a.IsReadOnly = trConfig.ConnectionType == eConnectionType.NONE
                 || trConfig?.ConnTestSett != eConnTestSett.Enabled;
         }
         #endregion

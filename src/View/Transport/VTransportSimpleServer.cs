@@ -234,7 +234,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         public virtual void RemoteCfg(PropertyAttributes a)
         {
             // Every remote-only field is hidden for local connections.
-            a.IsBrowsable = trConfig.ConnectionType!= ConnectionType.Local;
+            a.IsBrowsable = trConfig.ConnectionType!= eConnectionType.NONE;
         }
     }
 }

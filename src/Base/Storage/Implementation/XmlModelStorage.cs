@@ -51,21 +51,36 @@ namespace DE.Velmerix.UniConf.Base.Storage.Implementation
 
         public bool Write(Project project)
         {
-            if (target != null)
-            {
-                WriteTo(target, project);
-            }
-            else
-            {
-                using (FileStream fs = File.Create(uri.LocalPath))
-                    WriteTo(fs, project);
-            }
-            return true;
+            return Write<Project>(project);
+        }
+
+        public bool Write(ProjectSummary summary)
+        {
+            return Write<ProjectSummary>(summary);
         }
 
         public Project Load()
         {
             return Read<Project>();
+        }
+
+        public ProjectSummary LoadSummary()
+        {
+            return Read<ProjectSummary>();
+        }
+
+        private bool Write<T>(T graph)
+        {
+            if (target != null)
+            {
+                WriteTo(target, graph);
+            }
+            else
+            {
+                using (FileStream fs = File.Create(uri.LocalPath))
+                    WriteTo(fs, graph);
+            }
+            return true;
         }
 
         RecordingConfiguration IConfigStorage.Load()
