@@ -24,6 +24,12 @@ namespace DE.Velmerix.UniConf.Gui.Tests
                 Assert.Contains(all, c => c is ListView);
                 var file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
                 Assert.Contains(file.DropDownItems.Cast<ToolStripItem>(), i => i.Text == "E&xit");
+                form.Show();
+                TreeView tree = all.OfType<TreeView>().Single();
+                Assert.Equal(2, tree.Nodes.Count);
+                Assert.Same(tree.Nodes[1].Tag, all.OfType<PropertyGrid>().Single().SelectedObject);
+                tree.SelectedNode = tree.Nodes[0];
+                Assert.Same(tree.Nodes[0].Tag, all.OfType<PropertyGrid>().Single().SelectedObject);
             }
         }
 

@@ -71,6 +71,7 @@ namespace DE.Velmerix.UniConf.Gui.View
             tree.Nodes.Add(SummaryNode.TNode);
             tree.EndUpdate();
             tree.SelectedNode = SummaryNode.TNode;
+            SelectedElementChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
