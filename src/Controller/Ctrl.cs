@@ -28,6 +28,14 @@ namespace DE.Velmerix.UniConf.Gui.Controller
         public virtual string Name { get; set; }
 
         /// <summary>
+        /// The name, as the property grid shows a selected controller.
+        /// </summary>
+        public override string ToString()
+        {
+            return Name;
+        }
+
+        /// <summary>
         /// Marks this controller changed; the change travels up to the root.
         /// </summary>
         protected virtual void SetModified()

@@ -64,7 +64,7 @@ namespace DE.Velmerix.UniConf.Gui.Tests.GuiBase
         {
             var table = EnumDescriptionConverter.GetEnumAsDataTable(typeof(eCanPhysLayer));
             Assert.Equal(6, table.Rows.Count);
-            Assert.Equal("LowSpeed", table.Rows.Find(eCanPhysLayer.LowSpeed)[1]);
+            Assert.Equal("Low speed", table.Rows.Find(eCanPhysLayer.LowSpeed)[1]);
             Assert.Null(table.Rows.Find(eCanPhysLayer.IsoBus));
         }
 
@@ -73,8 +73,8 @@ namespace DE.Velmerix.UniConf.Gui.Tests.GuiBase
         {
             var converter = new EnumNoInvisibleDescriptionConverter(typeof(eCanPhysLayer));
             Assert.Equal("-1", converter.ConvertToString((eCanPhysLayer)(-1)));
-            Assert.Equal("IsoBus", converter.GetEnumDescription(eCanPhysLayer.IsoBus));
-            Assert.Equal(eCanPhysLayer.FlexDataRate, converter.ConvertFromString("FlexDataRate"));
+            Assert.Equal("ISOBUS", converter.GetEnumDescription(eCanPhysLayer.IsoBus));
+            Assert.Equal(eCanPhysLayer.FlexDataRate, converter.ConvertFromString("CAN FD"));
         }
 
         [Fact]
