@@ -29,6 +29,8 @@ namespace DE.Velmerix.UniConf.Gui
             if (control.Summary == null)
                 control.OpenSummary(new ProjectSummary());
             explorer.SelectedElementChanged += (s, e) => propertyGrid.SelectedObject = explorer.SelectedElement;
+            // an edited value may show or hide other rows
+            propertyGrid.PropertyValueChanged += (s, e) => propertyGrid.Refresh();
             explorer.ShowSummary(control);
             hotPlugTimer.Start();
         }

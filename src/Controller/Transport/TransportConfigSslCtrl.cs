@@ -157,7 +157,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 			{
 				if (this.trConfig.Negotiation != null)
 				{
-					return this.trConfig.Negotiation.Address.ToString();
+					return this.trConfig.Negotiation.Address?.ToString();
 				}
 
 				return null;
