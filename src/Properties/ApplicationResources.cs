@@ -18,6 +18,7 @@ namespace DE.Velmerix.UniConf.Gui.Properties
         internal static string DropImportTransportExt => res.GetString("DropImportTransportExt");
         internal static string DragExportTransportExt => res.GetString("DragExportTransportExt");
         internal static string DropImportConfigurationExt => res.GetString("DropImportConfigurationExt");
+        internal static string ImportConfigurationFilter => res.GetString("ImportConfigurationFilter");
         internal static string ProjectSummaryFilter => res.GetString("ProjectSummaryFilter");
         internal static string ProjectSummarySaveFilter => res.GetString("ProjectSummarySaveFilter");
         internal static string ProjectSummaryExt => res.GetString("ProjectSummaryExt");

@@ -37,7 +37,7 @@ namespace DE.Velmerix.UniConf.Gui.View
             tree.NodeMouseDoubleClick += (s, e) => (e.Node.Tag as TreeElement)?.DoubleClick(s, e);
             tree.KeyDown += tree_KeyDown;
             tree.ItemDrag += (s, e) => (e.Item as TreeNodeEx)?.DoDragDrop();
-            tree.DragOver += (s, e) => ElementAt(e)?.TreeElementDragOver(e);
+            tree.DragOver += tree_DragOver;
             tree.DragDrop += (s, e) => ElementAt(e)?.TreeElementDragDrop(e);
             Controls.Add(tree);
         }
@@ -132,6 +132,20 @@ namespace DE.Velmerix.UniConf.Gui.View
                     element.EnterKey(sender, e);
                     break;
             }
+        }
+
+        /// <summary>
+        /// A drag over a node: the element refuses what it cannot take and leaves the copy of
+        /// what it takes.
+        /// </summary>
+        private void tree_DragOver(object sender, DragEventArgs e)
+        {
+            e.Effect = e.AllowedEffect & DragDropEffects.Copy;
+            TreeElement element = ElementAt(e);
+            if (element == null)
+                e.Effect = DragDropEffects.None;
+            else
+                element.TreeElementDragOver(e);
         }
 
         private TreeElement ElementAt(DragEventArgs e)

@@ -19,14 +19,38 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conv
             Model = this.conv = conv;
         }
 
-        public override string Name => conv.Name;
+        public override string Name
+        {
+            get => conv.Name;
+            set
+            {
+                conv.Name = value;
+                SetModified();
+            }
+        }
 
         /// <summary>
         /// The conversion service; null when the conversion has none.
         /// </summary>
-        public DnvAddress Dnv => string.IsNullOrEmpty(conv.Dnv?.Host) ? null : conv.Dnv;
+        public DnvAddress Dnv
+        {
+            get => string.IsNullOrEmpty(conv.Dnv?.Host) ? null : conv.Dnv;
+            set
+            {
+                conv.Dnv = value;
+                SetModified();
+            }
+        }
 
-        public ConversionStorage UploadPath => conv.UploadPath;
+        public ConversionStorage UploadPath
+        {
+            get => conv.UploadPath;
+            set
+            {
+                conv.UploadPath = value;
+                SetModified();
+            }
+        }
 
         public ConversionStorage Source => conv.Source;
 

@@ -49,6 +49,20 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conv
             }
         }
 
+        /// <summary>
+        /// Creates a conversion in the project, named <paramref name="name"/> or, if a conversion
+        /// has that name already, with the lowest free number appended.
+        /// </summary>
+        public ConversionCtrl CreateConversion(string name)
+        {
+            Conversion model = new Conversion { Name = GetNewName(name, convs) };
+            project.Conversions.Add(model);
+            ConversionCtrl conv = new ConversionCtrl(this, model);
+            convs.Add(conv);
+            SetModified();
+            return conv;
+        }
+
         internal void SetDefault(ConversionCtrl conv)
         {
             project.DefaultConversion = (Conversion)conv.Model;

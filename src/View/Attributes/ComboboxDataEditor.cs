@@ -39,7 +39,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Attributes
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             IWindowsFormsEditorService service = provider?.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
-            DataTable table = GetTable(context);
+            DataTable table = Table(context);
             if (service == null || table == null)
                 return value;
             using (ListBox list = new ListBox { BorderStyle = BorderStyle.None, IntegralHeight = true })
@@ -60,6 +60,14 @@ namespace DE.Velmerix.UniConf.Gui.View.Attributes
                 service.DropDownControl(list);
                 return list.SelectedIndex >= 0 ? ValueOf(table.Rows[list.SelectedIndex]) : value;
             }
+        }
+
+        /// <summary>
+        /// The rows offered: those of the provider method that the property names.
+        /// </summary>
+        protected virtual DataTable Table(ITypeDescriptorContext context)
+        {
+            return GetTable(context);
         }
 
         private static object ValueOf(DataRow row)
