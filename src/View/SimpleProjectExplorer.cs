@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using DE.Velmerix.UniConf.Gui.Controller;
-using DE.Velmerix.UniConf.Gui.Controller.Proj;
 using DE.Velmerix.UniConf.Gui.View.Proj;
 using DE.Velmerix.UniConf.GuiBase.Controls;
 
