@@ -120,6 +120,12 @@ namespace DE.Velmerix.UniConf.Gui
 
         private void Save(string file)
         {
+            using (var incidents = new NotificationCollection())
+            {
+                foreach (ProjectCtrl project in control.Summary.Projects.Projects)
+                    project.CheckErrors(incidents);
+                PublishIncidents(incidents);
+            }
             if (!control.SaveSummary(file))
                 MsgBox.Show(MainTextResources.ErrorSaveProj, ApplicationResources.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             explorer.SummaryNode.TNode.Text = Path.GetFileName(control.SummaryFile ?? file);

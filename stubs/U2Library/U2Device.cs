@@ -251,7 +251,7 @@ namespace DE.Velmerix.Library.U2Library
 
         /// <summary>
         /// Transfers a firmware for the logger's family, then flashes it (a progress report with
-        /// MaxProgress 0); the logger then reports the firmware's version.
+        /// MaxProgress 0); the logger then boots the new firmware, reports its version and records again.
         /// </summary>
         private U2Result Flash(SimulatedLogger d, string fileName)
         {
@@ -267,6 +267,7 @@ namespace DE.Velmerix.Library.U2Library
             Progress(0, 0);
             if (info.HeaderFormat == FwHdFormatVersion.FW_FHV_V2_0)
                 d.FwVersion = (uint)(info.Version.Major << 8 | info.Version.Minor);
+            d.CommunicationActive = d.Measuring = true;
             return U2Result.RES_NO_ERROR;
         }
 

@@ -185,17 +185,27 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
         [Fact]
         public void ProjectCheckIncidentsReachTheIncidentList()
         {
-            using (var form = Window(eLoggerType.Art1130101, "100-CAN2L"))
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vps");
+            try
             {
-                NotificationCollection incidents = new NotificationCollection();
-                Control.LoggersDict["100-CAN2L"].CheckErrors(incidents);
-                form.PublishIncidents(incidents);
-                incidents.Dispose();
+                using (var form = Window(eLoggerType.Art1130101, "100-CAN2L"))
+                {
+                    TransportConfigCtrl upload = Control.Summary.Projects.Projects.Single().TConfigs.CreateTConfig("Upload", eProjectType.FleetNetwork);
+                    upload.TrStartUp = upload.TrPeriod = upload.TrEnd = false;
+                    Assert.True(Control.SaveSummary(file));
+                    var menu = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                    menu.DropDownItems["miSave"].PerformClick();
 
-                ListView list = form.Controls.OfType<SplitContainer>().Single().Panel2.Controls.OfType<ListView>().Single();
-                ListViewItem first = list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "9300");
-                Assert.Equal("Error", first.SubItems[0].Text);
-                Assert.Contains("100-CAN2L", first.SubItems[2].Text);
+                    ListView list = form.Controls.OfType<SplitContainer>().Single().Panel2.Controls.OfType<ListView>().Single();
+                    ListViewItem transport = list.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "9510");
+                    Assert.Equal("Error", transport.SubItems[0].Text);
+                    Assert.Contains("Upload", transport.SubItems[2].Text);
+                    Assert.Contains("100-CAN2L", list.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "9300").SubItems[2].Text);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }

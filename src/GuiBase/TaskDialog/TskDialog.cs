@@ -139,7 +139,12 @@ namespace DE.Velmerix.UniConf.GuiBase.TaskDialog
         public void AddLabel(string text, Font font)
         {
             if (!string.IsNullOrEmpty(text))
-                body.Controls.Add(new Label { Text = text, Font = font, AutoSize = true, MaximumSize = new Size(420, 0), Margin = new Padding(3, 3, 3, 9) });
+            {
+                // Sized to the wrapped text here: under Mono an AutoSize label with a MaximumSize
+                // keeps only its first lines.
+                Size size = TextRenderer.MeasureText(text, font, new Size(420, 0), TextFormatFlags.WordBreak);
+                body.Controls.Add(new Label { Text = text, Font = font, Size = size, Margin = new Padding(3, 3, 3, 9) });
+            }
         }
 
         /// <summary>

@@ -2403,8 +2403,14 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
         {
             NotificationCollection ncoll = new NotificationCollection();
             // Only errors stop the export; warnings are published but do not block it.
-            if (logger.EffectiveConfig == null) ncoll.Add(new Notification(Notification.eSeverity.Error, 9300, logger.Name, string.Empty)); else
-            logger.EffectiveConfig.CheckErrors(ncoll);
+            if (logger.EffectiveConfig == null)
+            {
+                ncoll.Add(new Notification(Notification.eSeverity.Error, 9300, logger.Name, string.Empty));
+            }
+            else
+            {
+                logger.EffectiveConfig.CheckErrors(ncoll);
+            }
             Notification.eSeverity maxseverity = ncoll.GetMaxSeverity(Notification.eSeverity.Error);
             ((ownerWindow.MainAppWindow as LeanMainForm) ?? null)?.PublishIncidents(ncoll);
             ncoll.Dispose();

@@ -642,8 +642,14 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             NotificationCollection ret = new NotificationCollection();
             foreach (DataLoggerCtrl logger in project.Loggers)
             {
-                if (logger.EffectiveConfig == null) ret.Add(new Notification(Notification.eSeverity.Error, 9300, logger.Name, string.Empty)); else
-                logger.EffectiveConfig.CheckErrors(ret);
+                if (logger.EffectiveConfig == null)
+                {
+                    ret.Add(new Notification(Notification.eSeverity.Error, 9300, logger.Name, string.Empty));
+                }
+                else
+                {
+                    logger.EffectiveConfig.CheckErrors(ret);
+                }
             }
             Notification.eSeverity maxSeverity = ret.GetMaxSeverity(Notification.eSeverity.Error);
 
