@@ -251,7 +251,8 @@ namespace DE.Velmerix.Library.U2Library
 
         /// <summary>
         /// Transfers a firmware for the logger's family, then flashes it (a progress report with
-        /// MaxProgress 0); the logger then boots the new firmware, reports its version and records again.
+        /// MaxProgress 0); the logger then boots the new firmware, reports its version and
+        /// records again.
         /// </summary>
         private U2Result Flash(SimulatedLogger d, string fileName)
         {
