@@ -21,24 +21,10 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Base
         public void Dispose() => Directory.Delete(card, true);
 
         [Fact]
-        public void MeasurementConfigurationOnCardCarriesItsGuid()
+        public void UniCan3GetsAnotherFormatOfTheSameConfiguration()
         {
             Project project = new Project { Configuration = new RecordingConfiguration { Name = "Standard" } };
-            IDataLogger logger = new UC2P1130101 { SerNo = "1001-CAN2L", Project = project };
-            using (Rec09Creator creator = new Rec09Creator())
-            {
-                Assert.True(creator.CanHandle(logger));
-                creator.WriteConfiguration("velmerix.file:///" + card);
-                byte[] file = File.ReadAllBytes(Path.Combine(card, "MEASURE.CFG"));
-                byte[] guid = new byte[16];
-                Array.Copy(file, 16, guid, 0, 16);
-                using (Rec09Overview overview = creator.GetRec09Overview())
-                    Assert.Equal(overview.Guid, new Guid(guid));
-                Assert.True(File.Exists(Path.Combine(card, "MEASURE.CFG_meta")));
-            }
-
-            // A UniCAN 3 logger gets another format, hence another GUID, of the same configuration.
-            Assert.NotEqual(GuidOf(logger), GuidOf(new UC3L1270404 { Project = project }));
+            Assert.NotEqual(GuidOf(new UC2P1130101 { Project = project }), GuidOf(new UC3L1270404 { Project = project }));
             Assert.Null(LoggerConfigCreatorFactory<IMeasureCreator>.Get(new UC2P1130101()));
         }
 

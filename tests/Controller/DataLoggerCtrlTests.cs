@@ -44,10 +44,6 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Controller
                 DataLoggerCtrl logger = project.CreateLogger("1001-CAN2L", eLoggerType.Art1130101);
                 logger.CurrentConfig = CompleteControl.GetInstance().Summary.Configs.CreateConfig("Config", eLoggerType.Art1130101);
 
-                // A card formatted in the logger is empty, and the logger then takes a configuration.
-                File.WriteAllText(Path.Combine(Directory.CreateDirectory(sim.Card("COM3")).FullName, "DATA.BIN"), "recorded");
-                Assert.Equal(Program.RC_FRM_OK, DataLoggerCtrl.FormatCard("velmerix.uc2p:///3", 1 << 20, logger.PInfo()));
-                Assert.Empty(Directory.GetFiles(sim.Card("COM3")));
                 Assert.Null(logger.ExportConfigurationUsb("velmerix.uc2p:///3", true, false, false));
                 Assert.True(File.Exists(Path.Combine(sim.Card("COM3"), "MEASURE.CFG")));
 

@@ -17,22 +17,30 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
     /// </summary>
     public class DFtpGroupUploadTests
     {
+        /// <summary>
+        /// A project whose default conversion, with a service and an upload path, takes the
+        /// loggers' uploads into the folder.
+        /// </summary>
+        internal static Project UploadingToFolder(string folder)
+        {
+            Conversion conversion = new Conversion
+            {
+                Name = "Folder",
+                Dnv = new DnvAddress { Host = "127.0.0.1", Port = 7000 },
+                UploadPath = { DataStorage = StorageFactory<IDataStorage>.GetStorage("velmerix.file:///" + folder) }
+            };
+            Project model = new Project { DefaultConversion = conversion };
+            model.Conversions.Add(conversion);
+            return model;
+        }
+
         [Fact]
         public void UploadsOncePerLoggerAndReportsTheLoggerWithoutNetworkAsFailed()
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             try
             {
-                // A conversion with a service and an upload path takes the loggers' uploads.
-                Conversion conversion = new Conversion
-                {
-                    Name = "Folder",
-                    Dnv = new DnvAddress { Host = "127.0.0.1", Port = 7000 },
-                    UploadPath = { DataStorage = StorageFactory<IDataStorage>.GetStorage("velmerix.file:///" + folder) }
-                };
-                Project model = new Project { DefaultConversion = conversion };
-                model.Conversions.Add(conversion);
-                ProjectCtrl project = ProjectCtrlTests.Open(model);
+                ProjectCtrl project = ProjectCtrlTests.Open(UploadingToFolder(folder));
                 project.CreateLogger("100-CAN2L", eLoggerType.Art1130101);
                 project.CreateLogger("101-CAN2L", eLoggerType.Art1130101);
                 DataLoggerCtrl local = project.CreateLogger("102-CAN2L", eLoggerType.Art1130101);
