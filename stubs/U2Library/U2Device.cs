@@ -251,10 +251,18 @@ namespace DE.Velmerix.Library.U2Library
 
         /// <summary>
         /// Transfers a firmware for the logger's family, then flashes it (a progress report with
-        /// MaxProgress 0); the logger then boots the new firmware, reports its version and
+        /// MaxProgress 0); the logger then boots the new firmware and reports its version. A
+        /// refused file or a cut-off transfer leaves the old firmware. Either way the logger
         /// records again.
         /// </summary>
         private U2Result Flash(SimulatedLogger d, string fileName)
+        {
+            U2Result result = Install(d, fileName);
+            d.CommunicationActive = d.Measuring = true;
+            return result;
+        }
+
+        private U2Result Install(SimulatedLogger d, string fileName)
         {
             FirmwareFileInfo info = new FirmwareFileInfo();
             U2Result result = info.AnalyzeFirmwareFile(fileName);
@@ -268,7 +276,6 @@ namespace DE.Velmerix.Library.U2Library
             Progress(0, 0);
             if (info.HeaderFormat == FwHdFormatVersion.FW_FHV_V2_0)
                 d.FwVersion = (uint)(info.Version.Major << 8 | info.Version.Minor);
-            d.CommunicationActive = d.Measuring = true;
             return U2Result.RES_NO_ERROR;
         }
 

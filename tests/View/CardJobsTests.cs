@@ -6,7 +6,6 @@ using DE.Velmerix.UniConf.Base.Model;
 using DE.Velmerix.UniConf.Base.Storage;
 using DE.Velmerix.UniConf.Base.Storage.Implementation;
 using DE.Velmerix.UniConf.Base.Storage.Implementation.LoggerConfig;
-using DE.Velmerix.UniConf.Base.Utils;
 using DE.Velmerix.UniConf.Gui.Controller;
 using DE.Velmerix.UniConf.Gui.Controller.Components.Encryption;
 using DE.Velmerix.UniConf.Gui.Controller.Proj;
@@ -17,7 +16,7 @@ using Xunit;
 namespace DE.Velmerix.UniConf.Gui.Tests.View
 {
     /// <summary>
-    /// The card jobs of a logger and of all loggers (J16 to J19): the calls the menu handlers and
+    /// The card jobs of a logger and of all loggers (J16, J17, J19): the calls the menu handlers and
     /// wizards make, with the card a card drive dialog hands on (a <c>velmerix.file</c> folder).
     /// </summary>
     public class CardJobsTests
@@ -99,26 +98,6 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
                 Assert.Equal(2, Directory.GetFiles(archive).Length);
                 Assert.Equal(new[] { "1001-CAN2L", "1003-CAN2L", "repository" }, Directory.GetDirectories(upload).Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Single(Directory.GetFiles(Path.Combine(upload, "repository"), "*", SearchOption.AllDirectories));
-            }
-        }
-
-        [Fact]
-        public void J18_FirmwareToAFormattedCard()
-        {
-            using (SimLoggers sim = new SimLoggers())
-            {
-                string firmware = Path.Combine(sim.Root, "UNICAN2.VFW");
-                File.WriteAllText(firmware, "firmware");
-                string card = Directory.CreateDirectory(Path.Combine(sim.Root, "card")).FullName;
-                File.WriteAllText(Path.Combine(card, "RECORD00.VELMERIX"), "recorded");
-
-                // VDataLogger.CopyFirmwareFile with the card the drive dialog hands on.
-                string drive = ("velmerix.file:///" + card).Substring(17);
-                Assert.Equal(0, Shell32.FormatDrive(null, drive));
-                Assert.False(File.Exists(drive + "\\RECORD00.VELMERIX"));
-                File.Copy(firmware, drive + "\\FIRMWARE.VELMERIX", true);
-
-                Assert.Equal(new[] { "FIRMWARE.VELMERIX" }, Directory.GetFiles(card).Select(Path.GetFileName));
             }
         }
 

@@ -56,9 +56,9 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
                 DataLoggerCtrl logger = CardJobsTests.FirstLogger(new Project(), "1001-CAN2L", eLoggerType.Art1130101);
                 string port = PortOf(logger.SerialNum);
 
+                Assert.False(logger.FlashFirmwareUsb(port, MakeFirmware(sim.Root, FwDeviceType.FW_DT_UNICAN3)));
                 Assert.True(logger.FlashFirmwareUsb(port, MakeFirmware(sim.Root, FwDeviceType.FW_DT_UNICAN2)));
                 Assert.Null(logger.ExportConfigurationUsb(port, true, true, false));
-                Assert.False(logger.FlashFirmwareUsb(port, MakeFirmware(sim.Root, FwDeviceType.FW_DT_UNICAN3)));
 
                 Assert.True(File.Exists(Path.Combine(sim.Card("COM3"), "MEASURE.CFG")));
                 using (UniCAN2Stp stp = new UniCAN2Stp())
