@@ -113,10 +113,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
         private void Check()
         {
             string sn = tbSerNo.Text;
-            string err = CheckSerNo(ref sn, LoggerType);
-            lbError.Text = err ?? string.Empty;
-            page.PageSettings.NextButtonSettings.Enabled = err == null;
-            page.Changed();
+            NewProjectWz.ShowError(page, lbError, CheckSerNo(ref sn, LoggerType));
         }
 
         #region Windows Form Designer generated code

@@ -237,7 +237,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
         /// <summary>
         /// Shows the error of a page; Next stays disabled while there is one.
         /// </summary>
-        private static void ShowError(Page page, Label label, string err)
+        internal static void ShowError(Page page, Label label, string err)
         {
             label.Text = err ?? string.Empty;
             page.PageSettings.NextButtonSettings.Enabled = err == null;
