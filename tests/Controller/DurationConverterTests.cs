@@ -21,10 +21,12 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Controller
         }
 
         [Fact]
-        public void MaxValueShowsInfiniteText()
+        public void MaxValueShowsInfiniteTextAndReadsItBack()
         {
             Assert.Equal("infinite", new SecondsDurationConverter().ConvertToString(uint.MaxValue));
             Assert.Equal("infinite", new NSeconds64DurationConverter().ConvertToString(ulong.MaxValue));
+            Assert.Equal(uint.MaxValue, new SecondsDurationConverter().ConvertFromString("infinite"));
+            Assert.Equal(ulong.MaxValue, new NSeconds64DurationConverter().ConvertFromString("infinite"));
         }
 
         [Fact]

@@ -99,6 +99,10 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Attributes
             {
                 throw new ArgumentNullException("A value must be given");
             }
+            if (vs == GetInfiniteValue())
+            {
+                return ulong.MaxValue;
+            }
             MatchCollection mc = Regex.Matches(vs, "\\d{1,}|[a-zA-Zµ]{1,}");
             // A single token is taken as a bare nanosecond count with no unit; a single unit word
             // with no number makes ulong.Parse throw.

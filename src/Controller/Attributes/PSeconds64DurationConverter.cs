@@ -105,6 +105,10 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Attributes
             {
                 throw new ArgumentNullException("A value must be given");
             }
+            if (vs == GetInfiniteValue())
+            {
+                return ulong.MaxValue;
+            }
             MatchCollection mc = Regex.Matches(vs, "\\d{1,}|[a-zA-Zµ]{1,}");
             if (mc.Count == 1)
             {
@@ -125,34 +129,34 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Attributes
                 switch (mc[i + 1].Value.ToLowerInvariant())
                 {
                     case "d":
-                        factor *= 24L * 60 * 60 * 1000 * 1000 * 1000 * 1000;
+                        factor = checked(factor * (24L * 60 * 60 * 1000 * 1000 * 1000 * 1000));
                         break;
                     case "h":
-                        factor *= 60L * 60 * 1000 * 1000 * 1000 * 1000;
+                        factor = checked(factor * (60L * 60 * 1000 * 1000 * 1000 * 1000));
                         break;
                     case "min":
-                        factor *= 60L * 1000 * 1000 * 1000 * 1000;
+                        factor = checked(factor * (60L * 1000 * 1000 * 1000 * 1000));
                         break;
                     case "s":
-                        factor *= 1000L * 1000 * 1000 * 1000;
+                        factor = checked(factor * (1000L * 1000 * 1000 * 1000));
                         break;
                     case "ms":
-                        factor *= 1000L * 1000 * 1000;
+                        factor = checked(factor * (1000L * 1000 * 1000));
                         break;
                     case "µs":
-                        factor *= 1000L * 1000;
+                        factor = checked(factor * (1000L * 1000));
                         break;
                     case "ns":
-                        factor *= 1000L;
+                        factor = checked(factor * 1000L);
                         break;
                     case "ps":
                         break;
                     default:
                         throw new ArgumentException("Unit not supported.");
                 }
-                // Values add up without overflow checks; a day is 8.64e16 ps, so about 213 days
-                // already exceeds ulong.
-                aggregateValue += factor;
+                // A day is 8.64e16 ps, so about 213 days already exceed ulong and throw an
+                // OverflowException.
+                aggregateValue = checked(aggregateValue + factor);
             }
             return aggregateValue;
         }

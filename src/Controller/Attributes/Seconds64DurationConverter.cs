@@ -76,6 +76,10 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Attributes
             {
                 throw new ArgumentNullException("A value must be given");
             }
+            if (vs == GetInfiniteValue())
+            {
+                return ulong.MaxValue;
+            }
             // A lone number counts as seconds. Only d, h, min and s are accepted here; ms and
             // finer units are rejected.
             MatchCollection mc = Regex.Matches(vs, "\\d{1,}|[a-zA-Zµ]{1,}");

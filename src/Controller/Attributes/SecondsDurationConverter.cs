@@ -75,6 +75,10 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Attributes
             {
                 throw new ArgumentNullException("A value must be given");
             }
+            if (vs == GetInfiniteValue())
+            {
+                return uint.MaxValue;
+            }
             // Parses "2 h 5 min" and similar into seconds; a lone number counts as seconds.
             MatchCollection mc = Regex.Matches(vs, "\\d{1,}|[a-zA-Zµ]{1,}");
             if (mc.Count == 1)
