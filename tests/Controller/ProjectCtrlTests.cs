@@ -41,8 +41,11 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Controller
         [Fact]
         public void CheckLoggerSerNrRules()
         {
-            ProjectCtrl project = NewProject();
-            DataLoggerCtrl taken = project.CreateLogger("500-CAN2L", eLoggerType.Art1130101);
+            ProjectCtrl project = Open(new Project { Name = "Fleet" });
+            DataLoggerCtrl taken = project.CreateLogger("500-can2l", eLoggerType.Art1130101);
+            // The serial is kept as the duplicate check reads it, and the new logger is to be saved.
+            Assert.Equal("500-CAN2L", taken.SerialNum);
+            Assert.True(CompleteControl.GetInstance().Modified);
 
             Assert.Equal(Res.GetString("ErrLogEmpty"), Check("", project, null, out _));
             foreach (string bad in new[] { "abc", "0", "65531", "1-CAN2L-x" })
@@ -137,6 +140,11 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Controller
 
             Assert.True(project.DeleteLogger(logger));
             Assert.Empty(((Project)project.Model).DataLogger);
+
+            // A serial typed before the type was read takes the suffix of the logger's family.
+            DataLoggerCtrl uc3 = project.CreateLogger("200-UC3DL", eLoggerType.Art1270404);
+            uc3.SerialNum = "201";
+            Assert.Equal("201-UC3DL", uc3.SerialNum);
         }
 
         [Fact]
@@ -157,6 +165,14 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Controller
             incidents = new NotificationCollection();
             logger.CheckErrors(incidents);
             Assert.DoesNotContain(incidents, n => n.Code == 9300);
+
+            // A logger without licence and instrumentation data is checked against an upload too.
+            ((IDataLogger)logger.Model).Licenses = null;
+            ((IDataLogger)logger.Model).Instrumentation = null;
+            logger.CurrentTConfig = project.TConfigs.CreateTConfig(null, eProjectType.FleetNetwork);
+            incidents = new NotificationCollection();
+            logger.CheckErrors(incidents);
+            Assert.DoesNotContain(incidents, n => n.Code == 9358);
         }
 
         [Fact]

@@ -44,6 +44,13 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
                 DataLoggerCtrl logger = FirstLogger(new Project(), "1001-CAN2L", eLoggerType.Art1130101);
                 string card = Directory.CreateDirectory(Path.Combine(sim.Root, "card")).FullName;
 
+                // The card of another logger's key is refused and stays without a configuration.
+                string info = Path.Combine(card, DataStorage.MemoryCard.InfoFileName);
+                File.WriteAllLines(info, new[] { "SerialNo=9-UC3DL", "KeyCheck=0011223344556677" });
+                Assert.Equal(600, logger.ExportMeasureConfiguration("velmerix.file:///" + card)?.Code);
+                Assert.False(File.Exists(Path.Combine(card, "MEASURE.CFG")));
+                File.Delete(info);
+
                 Assert.Null(logger.ExportMeasureConfiguration("velmerix.file:///" + card));
                 Assert.Null(logger.ExportTransportConfiguration("velmerix.file:///" + card));
 

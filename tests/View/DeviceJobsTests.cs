@@ -5,6 +5,7 @@ using System.Linq;
 using DE.Velmerix.Library.U2Library;
 using DE.Velmerix.UniConf.Base.Model;
 using DE.Velmerix.UniConf.Gui.Controller;
+using DE.Velmerix.UniConf.Gui.Controller.Components;
 using DE.Velmerix.UniConf.Gui.Controller.Components.Encryption;
 using DE.Velmerix.UniConf.Gui.Controller.Proj;
 using DE.Velmerix.UniConf.Gui.Controller.Stp;
@@ -48,6 +49,17 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
             return file;
         }
 
+        /// <summary>
+        /// A configuration write that the user cancels in the progress dialog.
+        /// </summary>
+        private static void CancelledWrite(DataLoggerCtrl logger, string port)
+        {
+            EventHandler<TimedProgressEventArgs> cancel = (sender, e) => e.Cancel = true;
+            DataLoggerCtrl.CardProgress += cancel;
+            Assert.NotNull(logger.ExportConfigurationUsb(port, true, true, false));
+            DataLoggerCtrl.CardProgress -= cancel;
+        }
+
         [Fact]
         public void J22_FirmwareUpdateThenConfigurationWriteOverUsb()
         {
@@ -56,8 +68,11 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
                 DataLoggerCtrl logger = CardJobsTests.FirstLogger(new Project(), "1001-CAN2L", eLoggerType.Art1130101);
                 string port = PortOf(logger.SerialNum);
 
+                // A write the user cancels holds back neither the update nor the next write.
+                CancelledWrite(logger, port);
                 Assert.False(logger.FlashFirmwareUsb(port, MakeFirmware(sim.Root, FwDeviceType.FW_DT_UNICAN3)));
                 Assert.True(logger.FlashFirmwareUsb(port, MakeFirmware(sim.Root, FwDeviceType.FW_DT_UNICAN2)));
+                CancelledWrite(logger, port);
                 Assert.Null(logger.ExportConfigurationUsb(port, true, true, false));
 
                 Assert.True(File.Exists(Path.Combine(sim.Card("COM3"), "MEASURE.CFG")));

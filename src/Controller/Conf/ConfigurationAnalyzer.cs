@@ -197,9 +197,9 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conf
 								break;
 							}
 						}
-						// Scanning stops after the first filter condition whether or not it held a
-						// J1939 filter.
-						break;
+						// Scanning stops at the first filter condition that holds a J1939 filter.
+						if (usesJ1939_1)
+							break;
 					}
 				}
 			}

@@ -106,6 +106,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                     // UPL follows the same rule; entries that omit UPL default to 0 and therefore
                     // to false.
                     UPL = spec.UPL > 0;
+                    WocCAN = spec.WocCAN;
+                    FdCAN = spec.FdCAN;
                     found = true;
                     break;
                 }
@@ -2314,8 +2316,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             public bool METH;
 
             /// <summary>
-            /// WocCAN and FdCAN are not copied by the constructor and are not compared in
-            /// EqualCapa.
+            /// WocCAN and FdCAN are not compared in EqualCapa.
             /// </summary>
             public eWocCan WocCAN;
             public eFdCan FdCAN;

@@ -813,6 +813,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
         public Notification ExportConfigurationUsb(string uri, bool measure, bool transport, bool meta)
         {
             Notification Incident = null;
+            cardProgressCancelled = false;
             String comPort = String.Empty;
             if (uri.StartsWith("velmerix.uc2p:///"))
             {
@@ -1196,6 +1197,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
         public bool FlashFirmwareUsb(string uri, string filename)
         {
             bool retVal = false;
+            cardProgressCancelled = false;
             string serPort = string.Empty;
 
             bool inStage1 = false;
@@ -1401,7 +1403,11 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 //try to initialize the card
                 try
                 {
-                    DataLoggerCtrl.InitCard(cardUri);
+                    if (DataLoggerCtrl.InitCard(cardUri) != Program.RC_INI_OK)
+                    {
+                        Incident = new Notification(Notification.eSeverity.Error, 600, String.Empty);
+                        return Incident;
+                    }
                 }
                 catch
                 {
@@ -1504,12 +1510,11 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                             retVal = UploadFile(direct, prepareFtp, dataLogger, tmpName, ConfigurationType.Rec09);
                             File.Delete(tmpName);
 
-                            // The meta upload result replaces the configuration result, so success
-                            // is decided by the meta upload when that is enabled.
+                            // With the meta upload enabled, both uploads must succeed.
                             tmpName = tmpName + "_meta";
                             if (Program.Settings.Protocols.UploadMetainfo)
                             {
-                                retVal = UploadFile(direct, prepareFtp, dataLogger, tmpName, ConfigurationType.MetaInfo);
+                                retVal &= UploadFile(direct, prepareFtp, dataLogger, tmpName, ConfigurationType.MetaInfo);
                             }
                             File.Delete(tmpName);
                         }
@@ -1714,7 +1719,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                     // The Guid is taken from the patched buffer. Only the flag and checksum bytes
                     // were changed, so the Guid matches the source file.
                     Guid guid = GetGuidFromHeaderBlock(fw);
-                    fs = File.OpenWrite(Path.Combine(folder, "DFW_" + guid.ToString().ToUpper() + ".VELMERIX"));
+                    fs = File.Create(Path.Combine(folder, "DFW_" + guid.ToString().ToUpper() + ".VELMERIX"));
                     fs.Write(fw, 0, fw.Length);
                     fs.Close();
                     fs = null;
@@ -1754,7 +1759,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                     // UniCan3 firmware is copied unchanged. Unlike the SSL branch, no flag or
                     // checksum is patched, so the direct argument has no effect here.
                     Guid guid = GetGuidFromHeaderBlock(fw);
-                    fs = File.OpenWrite(Path.Combine(folder, "DFW_" + guid.ToString().ToUpper() + ".VELMERIX"));
+                    fs = File.Create(Path.Combine(folder, "DFW_" + guid.ToString().ToUpper() + ".VELMERIX"));
                     fs.Write(fw, 0, fw.Length);
                     fs.Close();
                     fs = null;
@@ -2600,9 +2605,9 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             {
                 // Non-UniCan3 loggers need the upload licence only when their instrumentation
                 // requires it. The settings switch turns the missing licence into a warning.
-                if (isUniCan3 || Instrumentation.ReqUplLic)
+                if (isUniCan3 || Instrumentation?.ReqUplLic == true)
                 {
-                    if (!Licenses.HasDataUpload)
+                    if (Licenses?.HasDataUpload == false)
                     {
                         incidents.Add(new Notification(Program.Settings.Projects.UplLicWarn ? Notification.eSeverity.Warning : Notification.eSeverity.Error, 9358, Name, cfg.Name));
                     }
@@ -2629,7 +2634,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
 
             if (cfg.UseMedapDataUpload)
             {
-                if (isUniCan3 && !Licenses.HasMedapProto)
+                if (isUniCan3 && Licenses?.HasMedapProto == false)
                 {
                     incidents.Add(new Notification(Program.Settings.Projects.UplLicWarn ? Notification.eSeverity.Warning : Notification.eSeverity.Error, 9364, Name, cfg.Name));
                 }

@@ -357,8 +357,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
         public DataLoggerCtrl CreateLogger(String sn, eLoggerType loggerType)
         {
 
-            // CheckLoggerSerNr below may rewrite sn, but the serial number that is stored is
-            // rebuilt from the parsed number and the original suffix text.
+            // CheckLoggerSerNr below rewrites sn in the canonical form that is stored and used as
+            // the key.
             string[] fields = sn.Split(new char[] { '-' });
             if (fields.Length != 2)
                 return null;
@@ -370,20 +370,24 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             string nerr = null;
             if ((nerr = ProjectCtrl.CheckLoggerSerNr(ref sn, this, loggerType)) == null)
             {
-                // If the preset, the project insert or the dictionary insert fails, null is
-                // returned and the exception is swallowed; a model that was already added to the
-                // project is not removed again.
+                // If the preset, the project insert or the dictionary insert fails, the error is
+                // logged, a model that was already added is removed again and null is returned.
+                IDataLogger newLogger = null;
                 try
                 {
-                  IDataLogger newLogger = GetPreSetDataLogger(loggerType);
-                  newLogger.SerNo  = string.Format("{0}-{1}",nsn, fields[1]);
+                  newLogger = GetPreSetDataLogger(loggerType);
+                  newLogger.SerNo  = sn;
                   newLogger.Vin = "VIN_" + newLogger.SerNo;
                   project.AddDataLogger(newLogger);
                   newLoggerCtrl = new DataLoggerCtrl(this, newLogger);
                   loggers.Add(newLoggerCtrl.SerialNum, newLoggerCtrl);
+                  SetModified();
                 }
-                catch
+                catch (Exception e)
                 {
+                    if (newLogger != null)
+                        project.RemoveDataLogger(newLogger);
+                    this.Control.Log(CtrlLogLevel.Error, "{0} ({1})", e.Message, sn);
                     newLoggerCtrl = null;
                 }
             }
