@@ -69,6 +69,11 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Controller
             config.ConnectionType = eConnectionType.MODEM;
             Assert.IsType<Modem>(model.HardwareInterface);
             Assert.Equal(eConnectionType.MODEM, config.ConnectionType);
+            // The all-zero address is no server for a mobile network modem.
+            config.HostIP = "0.0.0.0";
+            incidents = new DE.Velmerix.UniConf.Gui.Controller.NotificationCollection();
+            config.CheckErrors(incidents);
+            Assert.Contains(incidents, n => n.Code == 9503);
             config.ConnectionType = eConnectionType.NONE;
             Assert.Null(model.HardwareInterface);
             Assert.False(config.UseAnyNetwork);

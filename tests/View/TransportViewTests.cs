@@ -148,6 +148,32 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
         }
 
         [Fact]
+        public void J12_SslIndirectModeDecidesTheDataServerScheme()
+        {
+            VTransportConfigs configs = ConfigsNode(out ProjectCtrl project);
+            project.DeleteLogger(project.GetLogger("100-CAN2L"));
+            project.CreateLogger("100-CAN2L", eLoggerType.Art1351501);
+            VTransportConfig node = New(configs, eProjectType.FleetNetwork);
+            TransportConfigSslCtrl ctrl = (TransportConfigSslCtrl)node.Ctrl;
+            SslTransportConfiguration model = (SslTransportConfiguration)ctrl.Model;
+            ctrl.HostIP = "10.0.0.9";
+
+            // Without a negotiation server the data server itself uses HTTPS.
+            Rows(node)["Indirect"].SetValue(node, false);
+            Assert.Null(model.Negotiation);
+            Assert.Equal("https", model.Target.Location.Scheme);
+            Assert.Equal("10.0.0.9", ctrl.HostIP);
+            Assert.Equal(0u, ctrl.SecurePort);
+            ctrl.SecurePort = 444;
+            ctrl.SecureHostIP = "10.0.0.1";
+            Assert.Null(model.Negotiation);
+
+            Rows(node)["Indirect"].SetValue(node, true);
+            Assert.Equal("127.0.0.1", ctrl.SecureHost);
+            Assert.Equal("http", model.Target.Location.Scheme);
+        }
+
+        [Fact]
         public void J13_SetAsDefaultDeleteOnlyWhenUnusedAndRename()
         {
             VTransportConfigs configs = ConfigsNode(out ProjectCtrl project);

@@ -1960,7 +1960,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
                 {
                     c = ip.AddressFamily == AddressFamily.InterNetwork;
                     if (c)
-                        b = true;
+                        b = !IPAddress.Any.Equals(ip);
                 }
                 int err = 0;
                 if (!a)

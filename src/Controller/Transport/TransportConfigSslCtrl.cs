@@ -144,6 +144,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 					this.trConfig.Negotiation = this.GetNewStorage(uri, this.trConfig.Negotiation);
 				}
 
+				SetNewTarget(null);
 				this.OnTConfigSslChanged(EventKind.ChildrenChange);
 			}
 		}
@@ -169,9 +170,9 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 				{
 					this.trConfig.Negotiation = null;
 				}
-				else if (IPAddress.TryParse(value, out var addr))
+				else if (IPAddress.TryParse(value, out var addr) && this.trConfig.Negotiation != null)
 				{
-					// This assumes a negotiation server exists; an invalid address is ignored.
+					// An invalid address, or one without a negotiation server, is ignored.
 					this.trConfig.Negotiation.Address = addr;
 				}
 
@@ -186,7 +187,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 		{
 			get
 			{
-				return this.trConfig.Negotiation.Port;
+				return this.trConfig.Negotiation?.Port ?? 0;
 			}
 
 			set
@@ -201,9 +202,12 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 				}
 
 				// The server is rebuilt from its own location before the port is set, so other
-				// settings are kept.
-				this.trConfig.Negotiation = this.GetNewStorage(this.trConfig.Negotiation.Location.ToString(), this.trConfig.Negotiation);
-				this.trConfig.Negotiation.Port = value;
+				// settings are kept. Without a negotiation server the port is ignored.
+				if (this.trConfig.Negotiation != null)
+				{
+					this.trConfig.Negotiation = this.GetNewStorage(this.trConfig.Negotiation.Location.ToString(), this.trConfig.Negotiation);
+					this.trConfig.Negotiation.Port = value;
+				}
 				this.OnTConfigSslChanged(EventKind.ChildrenChange);
 			}
 		}
@@ -259,6 +263,9 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 
 				host = string.Format(format, host);
 				this.trConfig.Target = this.GetNewStorage(host, target);
+				// The address is kept while the host stays the same.
+				if (this.trConfig.Target.Location.Host == target.Location.Host)
+					this.trConfig.Target.Address = target.Address;
 			}
 			catch
 			{

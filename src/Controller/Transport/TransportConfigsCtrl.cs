@@ -318,7 +318,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 				this.transportConfigs.Remove(tcC);
 				tcC.Dispose();
 
-				this.SetModified();
+				this.OnTConfigsChanged(EventKind.ParentChange);
 				return true;
 			}
 
