@@ -1440,6 +1440,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 if (removeAfter)
                 {
                     dataLogger.Configuration = null;
+                    currentConfig = null;
                 }
             }
 
@@ -1486,6 +1487,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 if (removeAfter)
                 {
                     dataLogger.Transport = null;
+                    currentTConfig = null;
                 }
             }
 
