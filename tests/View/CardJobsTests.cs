@@ -10,6 +10,7 @@ using DE.Velmerix.UniConf.Gui.Controller;
 using DE.Velmerix.UniConf.Gui.Controller.Components.Encryption;
 using DE.Velmerix.UniConf.Gui.Controller.Proj;
 using DE.Velmerix.UniConf.Gui.Tests.Controller;
+using DE.Velmerix.UniConf.Gui.View.Wizards;
 
 using Xunit;
 
@@ -35,6 +36,16 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
         }
 
         private static Guid GuidOf(string file) => new Guid(File.ReadAllBytes(file).Skip(16).Take(16).ToArray());
+
+        /// <summary>
+        /// Whether the card page of the all-cards wizard lets the batch start with the card its
+        /// drive picker selects first.
+        /// </summary>
+        private static bool StartEnabled()
+        {
+            using (AllCardsCreatePg2 page = new AllCardsCreatePg2(new AllCardsCreateWz.CardsCreateCollection()))
+                return page.Contents.Controls["btStart"].Enabled;
+        }
 
         [Fact]
         public void J16_CardHoldsMeasureConfigurationWithItsGuidAndTransportConfiguration()
@@ -70,6 +81,13 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
                 DataLoggerCtrl first = FirstLogger(DFtpGroupUploadTests.UploadingToFolder(upload), "1001-CAN2L", eLoggerType.Art1130101);
                 ProjectCtrl project = (ProjectCtrl)first.Parent;
                 string card = Path.Combine(sim.Root, "card");
+
+                // The batch starts only with a card that can be read.
+                Environment.SetEnvironmentVariable("SIMLOGGER_CARDS", Path.Combine(sim.Root, "cards"));
+                Assert.False(StartEnabled());
+                Directory.CreateDirectory(Path.Combine(sim.Root, "cards", "CARD1"));
+                Assert.True(StartEnabled());
+                Environment.SetEnvironmentVariable("SIMLOGGER_CARDS", null);
 
                 // AllCardsCreatePg2.ButtonStart_Click for each logger: a new card, then the
                 // archive and the upload of the configuration.

@@ -40,6 +40,8 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
 
         private static WDataLoggers Loggers(LeanMainForm form) => form.SimpleProjectExplorer.SummaryNode.DataLoggersNode;
 
+        private static VProject ProjectNode(LeanMainForm form) => (VProject)form.SimpleProjectExplorer.SummaryNode.TNode.TreeView.Nodes[0].Nodes[0].Tag;
+
         private static PropertyDescriptorCollection GridRows(object element) =>
             TypeDescriptor.GetConverter(element).GetProperties(null, element, null);
 
@@ -82,6 +84,7 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
                     ProjectCtrl project = Control.Summary.Projects.Projects.Single();
                     project.CurrentConfig = Control.Summary.Configs.CreateConfig("Config", eLoggerType.Art1130101);
                     project.TConfigs.CreateTConfig("Upload", eProjectType.FleetNetwork);
+                    ProjectNode(form).Description = "North fleet";
                     Assert.True(Control.Modified);
                     Assert.True(Control.SaveSummary(file));
                     Assert.False(Control.Modified);
@@ -97,6 +100,7 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
                     Assert.Equal("Config", project.CurrentConfig.Name);
                     Assert.Equal("Upload", project.TConfigs.TransportConfigs.Single().Name);
                     Assert.Equal(2, Loggers(form).Nodes.Count);
+                    Assert.Equal("North fleet", ProjectNode(form).Description);
                     Assert.Equal(file, Control.SummaryFile);
                 }
             }
@@ -111,7 +115,7 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
         {
             using (var form = Window(eLoggerType.Art1351501, "100-CAN2L"))
             {
-                VProject vp = (VProject)form.SimpleProjectExplorer.SummaryNode.TNode.TreeView.Nodes[0].Nodes[0].Tag;
+                VProject vp = ProjectNode(form);
                 vp.Name = "a/b";
                 Assert.Equal("Fleet", vp.TNode.Text);
                 vp.Name = "Renamed";
@@ -139,7 +143,7 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
         }
 
         [Fact]
-        public void LoggerSerialIsValidatedAndReKeyed()
+        public void LoggerSerialIsValidatedAndReKeyedAndLicencesShowWithoutInstrumentation()
         {
             using (var form = Window(eLoggerType.Art1130101, "100-CAN2L", "200-CAN2L"))
             {
@@ -151,6 +155,9 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
                 Assert.Equal("150-CAN2L", node.SerNo);
                 Assert.True(Control.LoggersDict.ContainsKey("150-CAN2L"));
                 Assert.StartsWith("150-CAN2L", node.TNode.Text);
+
+                ((IDataLogger)node.Logger.Model).Instrumentation = null;
+                Assert.Null(GridRows(node.Licenses).Find("HasDataUpload", false));
             }
         }
 

@@ -30,6 +30,9 @@ namespace DE.Velmerix.UniConf.Base.Model
         [DataMember]
         public string Name { get; set; }
 
+        [DataMember]
+        public string Description { get; set; }
+
         /// <summary>
         /// URI of the file the project was loaded from or saved to.
         /// </summary>

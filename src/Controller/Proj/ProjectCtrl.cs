@@ -133,6 +133,19 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 OnProjectChanged();
             }
         }
+        public string Description
+        {
+            get
+            {
+                return project.Description;
+            }
+
+            set
+            {
+                project.Description = value;
+                OnProjectChanged();
+            }
+        }
         public string FileName
         {
             get

@@ -1300,9 +1300,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             public void RequiresUploadLicense(PropertyAttributes attr)
             {
                 // This is shown on UniCAN3, or where instrumentation requires an upload licence.
-                // It dereferences Instrumentation, which may be null here even when Licenses is
-                // not.
-                attr.IsBrowsable = node.logger.IsUniCan3 || node.logger.Instrumentation.ReqUplLic;
+                attr.IsBrowsable = node.logger.IsUniCan3 || node.logger.Instrumentation?.ReqUplLic == true;
             }
         }
 
@@ -1872,7 +1870,12 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                 // Both the normal and the aborted path must signal the event, or this wait never
                 // returns.
                 autoRE.WaitOne(); // wait here for other thread to terminate
-                autoRE.Close();
+                // An aborted worker may still set the event in its finally block, so the event is
+                // closed only after a normal end.
+                if (res == DialogResult.OK)
+                {
+                    autoRE.Close();
+                }
             }
             catch
             {
@@ -2025,7 +2028,12 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                     }
                 }
                 autoRE.WaitOne(); // wait here for other thread to terminate
-                autoRE.Close();
+                // An aborted worker may still set the event in its finally block, so the event is
+                // closed only after a normal end.
+                if (res == DialogResult.OK)
+                {
+                    autoRE.Close();
+                }
             }
             catch
             {
@@ -2157,7 +2165,12 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                     }
                 }
                 autoRE.WaitOne(); // wait here for other thread to terminate
-                autoRE.Close();
+                // An aborted worker may still set the event in its finally block, so the event is
+                // closed only after a normal end.
+                if (res == DialogResult.OK)
+                {
+                    autoRE.Close();
+                }
             }
             catch
             {

@@ -133,7 +133,17 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
         [DisplayName("Description")]
         [PropertyOrder(2)]
         [Editor(typeof(MultiLineTextEditor), typeof(UITypeEditor))]
-        public string Description { get; set; }
+        public string Description
+        {
+            get
+            {
+                return project.Description;
+            }
+            set
+            {
+                project.Description = value;
+            }
+        }
         
         /// <summary>
         /// Eigenschaft: Project-Type

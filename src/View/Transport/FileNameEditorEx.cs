@@ -13,10 +13,12 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
     {
         public override object EditValue(ITypeDescriptorContext context, System.IServiceProvider provider, object value)
         {
-            // The stored value is replaced by an empty string before the dialog opens, so the
-            // picker starts blank while the stored path is kept until a new file is chosen.
+            // The picker starts blank; the stored path is kept until a new file is chosen, so a
+            // cancelled dialog, which gives the blank value back, keeps it.
+            object stored = value;
             value = string.Empty;
-            return base.EditValue(context, provider, value);
+            value = base.EditValue(context, provider, value);
+            return string.Empty.Equals(value) ? stored : value;
         }
 
         

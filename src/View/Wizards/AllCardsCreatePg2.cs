@@ -142,14 +142,13 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 											// Success is taken from Prepare alone; write errors
 											// surface only as exceptions caught below.
 											uploaded = acc.Prepare(target);
-											Stream content = new FileStream(tempFilePath, FileMode.Open);
-											acc.WriteRepository(content, ConfigurationType.Configuration, logger.EffectiveConfig.ConfGuid);
-											content.Dispose();
-											content = null;
+											using (Stream content = new FileStream(tempFilePath, FileMode.Open)) {
+												acc.WriteRepository(content, ConfigurationType.Configuration, logger.EffectiveConfig.ConfGuid);
+											}
 											if (Program.Settings.Protocols.UploadMetainfo) {
-												content = new FileStream(tempFilePath + "_meta", FileMode.Open);
-												acc.WriteRepository(content, ConfigurationType.QuickConfig, logger.EffectiveConfig.ConfGuid);
-												content.Dispose();
+												using (Stream content = new FileStream(tempFilePath + "_meta", FileMode.Open)) {
+													acc.WriteRepository(content, ConfigurationType.QuickConfig, logger.EffectiveConfig.ConfGuid);
+												}
 											}
 										}
 									} catch {
@@ -164,8 +163,6 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 									TskDialog.MessageBox(this, ApplicationResources.ApplicationName, tList[5], "", eTaskDialogButtons.OK, eSysIcons.Information);
 								}
 							}
-							File.Delete(tempFilePath);
-							File.Delete(tempFilePath + "_meta");
 						} else {
 							Project.Control.Log(0, "Keine Ausgabe der Konfiguration möglich.");
 						}
@@ -173,6 +170,12 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 					} catch {
 						TskDialog.MessageBox(this, ApplicationResources.ApplicationName, tList[6], "", eTaskDialogButtons.OK, eSysIcons.Error);
 					} finally {
+						// The temporary files go also when a failure ends the batch.
+						foreach (string file in new[] { tempFilePath, tempFilePath + "_meta" }) {
+							if (File.Exists(file)) {
+								File.Delete(file);
+							}
+						}
 						creator.Dispose();
 					}
 				}
@@ -185,6 +188,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 		private void CfcSelectDrive_SelectionChanged(object sender, EventArgs e)
 		{
 			CheckDataContents(cfcSelectDrive.ContainerPath);
+			SetButton();
 		}
 
 		#endregion
