@@ -374,6 +374,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
 
             AllCardsCreateWz wz = new AllCardsCreateWz(project);
             wz.ShowDialog(ownerWindow);
+            wz.Dispose();
         }
 
         /// <summary>
@@ -468,6 +469,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
 
             ExportDnvConfWz wz = new ExportDnvConfWz(new RemoteDNV(), project);
             wz.ShowDialog(ownerWindow);
+            wz.Dispose();
         }
 
         protected override void contextMenu_Opening(object sender, CancelEventArgs e)
@@ -520,6 +522,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
 
             DFtpGroupUpload dlg = new DFtpGroupUpload(project, tag, direction, true, fullpath);
             dlg.ShowDialog(ownerWindow);
+            dlg.Dispose();
         }
 
         private void miNewLog_Click(object sender, EventArgs e)
@@ -702,7 +705,10 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             };
 
             if (dlg.ShowDialog() != DialogResult.OK)
+            {
+                dlg.Dispose();
                 return;
+            }
 
             // A null result means nothing was created. The new nodes are sorted into place
             // afterwards.
@@ -716,6 +722,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
 
             Program.Settings.Selection.LoggerType = dlg.LoggerType;
             Program.Settings.Save();
+            dlg.Dispose();
 
             SortLoggerNodes(true);
             Update();

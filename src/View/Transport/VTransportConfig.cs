@@ -33,8 +33,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
 
             Init(true);
             InitCMenu();
-            // This subscription is not removed in Dispose, so the controller keeps a reference to
-            // this node for as long as the controller exists.
+            // Dispose removes this subscription again.
             trConfig.TConfigChanged += trConfig_TConfigChanged;
             extendedModemSelect = Controller.Constants.SpecialOptions.ExtendedModemSelect;
         }
@@ -81,6 +80,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
             {
                 tNode.StartDrag -= node_StartDrag;
                 tNode.FinishDrag -= node_FinishDrag;
+                trConfig.TConfigChanged -= trConfig_TConfigChanged;
 
                 sep2?.Dispose();
                 miExpTrc?.Dispose();

@@ -38,6 +38,13 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
             Update();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                trConfig.TConfigSslChanged -= trConfig_TConfigChanged;
+            base.Dispose(disposing);
+        }
+
         public override void Update()
         {
             base.Update();

@@ -183,7 +183,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
 
                 Update();
             }        
-
+            dlg.Dispose();
         }
 
         public override void DeleteSubNode(TreeElement node)

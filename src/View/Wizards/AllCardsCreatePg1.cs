@@ -364,7 +364,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 			/// </summary>
 			public int CompareTo(object obj)
 			{
-				return logger.CompareTo(obj);
+				return logger.CompareTo((obj as ListDataLogger)?.logger ?? obj);
 			}
 
 			#endregion
