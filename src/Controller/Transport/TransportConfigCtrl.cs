@@ -1,10 +1,12 @@
 using DE.Velmerix.UniConf.Base.Interfaces;
 using DE.Velmerix.UniConf.Base.Model;
 using DE.Velmerix.UniConf.Base.Model.Encryption;
+using DE.Velmerix.UniConf.Base.Model.Transport;
 using DE.Velmerix.UniConf.Base.Storage;
 using DE.Velmerix.UniConf.Base.Storage.Implementation;
 using DE.Velmerix.UniConf.Base.Storage.Implementation.DataStorage;
 using DE.Velmerix.UniConf.Gui.Controller.Components.Encryption;
+using DE.Velmerix.UniConf.Gui.Controller.Constants;
 using DE.Velmerix.UniConf.Gui.Controller.Proj;
 using DE.Velmerix.UniConf.GuiBase.Utils;
 using System;
@@ -229,8 +231,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
                 // the duration setters below expect; otherwise it is 600.
                 if (value && config.StartUpTime == 0)
                 {
-                    config.StartUpTime = 10; // default startup
-                    config.DurationStartUp = (uint)(TrPeriod ? config.DurationPeriod : 600);
+                    config.StartUpTime = TC.StartUpTimeDef;
+                    config.DurationStartUp = TrPeriod ? config.DurationPeriod : TC.DurationStartUpDef;
                 }
                 else if (!value)
                 {
@@ -253,8 +255,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
                 // if that transfer is active, keeping the two in sync.
                 if (value && config.Period == 0)
                 {
-                    config.Period = 1200; // default period;
-                    config.DurationPeriod = (uint)(TrStartUp ? config.DurationStartUp : 600);
+                    config.Period = TC.PeriodDef;
+                    config.DurationPeriod = TrStartUp ? config.DurationStartUp : TC.DurationPeriodDef;
                 }
                 else if (!value)
                 {
@@ -276,8 +278,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
                 // 43200, wider than the other two durations.
                 if (value && config.Klemme15End == 0)
                 {
-                    config.Klemme15End = 10; // default k15
-                    config.DurationEnd = 21600;
+                    config.Klemme15End = TC.Klemme15EndDef;
+                    config.DurationEnd = TC.DurationEndDef;
                 }
                 else if (!value)
                 {
@@ -295,7 +297,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             }
             set
             {
-                value = ConstrainUInt(value, 600, 43200);
+                value = ConstrainUInt(value, TC.DurationEndMin, TC.DurationEndMax);
                 config.DurationEnd = value;
                 OnTConfigChanged(EventKind.LocalChange);
             }
@@ -311,7 +313,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             // start-up transfer is on, because the two share one duration.
             set
             {
-                value = ConstrainUInt(value, 600, 21600);
+                value = ConstrainUInt(value, TC.DurationPeriodMin, TC.DurationPeriodMax);
                 config.DurationPeriod = value;
                 if (TrStartUp)
                     config.DurationStartUp = value;
@@ -329,7 +331,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             // transfer is on, the counterpart of DurationPeriod.
             set
             {
-                value = ConstrainUInt(value, 600, 21600);
+                value = ConstrainUInt(value, TC.DurationStartUpMin, TC.DurationStartUpMax);
                 config.DurationStartUp = value;
                 if (TrPeriod)
                     config.DurationPeriod = value;
@@ -347,7 +349,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             {
                 // A clamped setter can never store 0. Since 0 means "off" for TrEnd, this setter
                 // cannot switch the end transfer off.
-                value = ConstrainUInt(value, 10, 3600);
+                value = ConstrainUInt(value, TC.Klemme15EndMin, TC.Klemme15EndMax);
                 config.Klemme15End = value;
                 OnTConfigChanged(EventKind.LocalChange);
             }
@@ -376,7 +378,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             {
                 // Same as K15End: the lower bound 10 keeps this setter from switching start-up
                 // transfer off; only TrStartUp = false stores 0.
-                value = ConstrainUInt(value, 10, 3600);
+                value = ConstrainUInt(value, TC.StartUpTimeMin, TC.StartUpTimeMax);
                 config.StartUpTime = value;
                 OnTConfigChanged(EventKind.LocalChange);
             }
@@ -392,7 +394,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             {
                 // Lower bound 120 keeps a periodic transfer from being disabled through this
                 // setter.
-                value = ConstrainUInt(value, 120, 21600);
+                value = ConstrainUInt(value, TC.PeriodMin, TC.PeriodMax);
                 config.Period = value;
                 OnTConfigChanged(EventKind.LocalChange);
             }
@@ -406,7 +408,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             }
             set
             {
-                value = ConstrainUInt(value, 0, 10);
+                value = ConstrainUInt(value, TC.FastRetryCountMin, TC.FastRetryCountMax);
                 config.FastRetryCount = value;
                 OnTConfigChanged(EventKind.LocalChange);
             }
@@ -420,7 +422,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             }
             set
             {
-                value = ConstrainUInt(value, 1, 300);
+                value = ConstrainUInt(value, TC.FastRetryTimeMin, TC.FastRetryTimeMax);
                 config.FastRetryTime = value;
                 OnTConfigChanged(EventKind.LocalChange);
             }
@@ -434,7 +436,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             }
             set
             {
-                value = ConstrainUInt(value, 0, 5);
+                value = ConstrainUInt(value, TC.SlowRetryCountMin, TC.SlowRetryCountMax);
                 config.SlowRetryCount = value;
                 OnTConfigChanged(EventKind.LocalChange);
             }
@@ -448,7 +450,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             }
             set
             {
-                value = ConstrainUInt(value, 300, 1200);
+                value = ConstrainUInt(value, TC.SlowRetryTimeMin, TC.SlowRetryTimeMax);
                 config.SlowRetryTime = value;
                 OnTConfigChanged(EventKind.LocalChange);
             }
@@ -512,7 +514,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             }
             set
             {
-                config.CompressionType = 0;
+                config.CompressionType = CompressionType.None;
                 OnTConfigChanged(EventKind.LocalChange);
             }
         }
@@ -1509,7 +1511,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
                     config.MqttBrokerInfo.Host = @"example.com";
                     config.MqttBrokerInfo.Port = 8883;
                     config.MqttBrokerInfo.PermanentConn = true; //(settings token disconnect off -d)
-                    config.MqttBrokerInfo.Protocol = 0; //(settings token disconnect off -protocol SECURE_MQTT)
+                    config.MqttBrokerInfo.Protocol = (int)eMqttProtocol.SECURE_MQTT; //(settings token disconnect off -protocol SECURE_MQTT)
                     config.MqttBrokerInfo.HBeat = 120; //(settings token disconnect off -hbeat SECONDS)
                     config.MqttBrokerInfo.StatusTopic = @"stat/%s";
                     config.MqttBrokerInfo.StatusPeriod = 60;
@@ -1886,7 +1888,6 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
                     CompressionMode = 0;
                     break;
                 case AzureBlobServer f:
-                    Uri.TryCreate(@"azure://container:443/basedir", UriKind.Absolute, out var ncl);
                     f.Comment = oldTarget.Comment;
                     f.IsEncrypted = true;
                     f.Password = string.Empty;
@@ -1953,21 +1954,21 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
             if (UseAnyNetwork)
             {
                 // 9501, 9502, 9503
-                bool a = IPAddress.TryParse(HostIP, out IPAddress ip);
-                bool b = false;
-                bool c = false;
-                if (a)
+                bool isIp = IPAddress.TryParse(HostIP, out IPAddress ip);
+                bool isNotAny = false;
+                bool isIPv4 = false;
+                if (isIp)
                 {
-                    c = ip.AddressFamily == AddressFamily.InterNetwork;
-                    if (c)
-                        b = !IPAddress.Any.Equals(ip);
+                    isIPv4 = ip.AddressFamily == AddressFamily.InterNetwork;
+                    if (isIPv4)
+                        isNotAny = !IPAddress.Any.Equals(ip);
                 }
                 int err = 0;
-                if (!a)
+                if (!isIp)
                     err = 9501;
-                else if (!c)
+                else if (!isIPv4)
                     err = 9502;
-                else if (!b && ModemRasType != eRasType.MSRAS)
+                else if (!isNotAny && ModemRasType != eRasType.MSRAS)
                     err = 9503;
                 if (err > 0)
                     incidents.Add(new Notification(DynamicIP ? Notification.eSeverity.Warning : Notification.eSeverity.Error, err, string.Empty, Name));

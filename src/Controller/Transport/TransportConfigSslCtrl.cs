@@ -272,9 +272,9 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 			}
 		}
 
-		private IStorageServer GetNewStorage(string host, IStorageServer keep)
+		private IStorageServer GetNewStorage(string uri, IStorageServer keep)
 		{
-			IStorageServer target = StorageFactory<IStorageServer>.GetStorage(host);
+			IStorageServer target = StorageFactory<IStorageServer>.GetStorage(uri);
 			if (keep != null)
 			{
 				target.Comment = keep.Comment;

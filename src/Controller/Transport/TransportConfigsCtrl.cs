@@ -15,6 +15,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 	using Base.Storage.Implementation;
 
 	using Components.Encryption;
+	using Constants;
 
 	using GuiBase.Attributes;
 
@@ -187,9 +188,9 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 				table.Columns.Add(new DataColumn("Value", typeof(TransportConfigCtrl)));
 				table.Columns.Add(new DataColumn("Display", typeof(string)));
 
-				foreach (TransportConfigCtrl dlg in this.TransportConfigs)
+				foreach (TransportConfigCtrl tc in this.TransportConfigs)
 				{
-					table.Rows.Add(new object[] { dlg, dlg.Name });
+					table.Rows.Add(new object[] { tc, tc.Name });
 				}
 
 				return table;
@@ -365,14 +366,14 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
 				// defines them, e.g. DurationEnd 21600 with retries 3×120 and 3×300.
 				cfg.StartUpTime = 0;
 				cfg.Period = 0;
-				cfg.Klemme15End = 10;
-				cfg.DurationEnd = 21600;
+				cfg.Klemme15End = TC.Klemme15EndDef;
+				cfg.DurationEnd = TC.DurationEndDef;
 				cfg.ContinueEnd = true;
-				cfg.FastRetryCount = 3;
-				cfg.FastRetryTime = 120;
-				cfg.SlowRetryCount = 3;
-				cfg.SlowRetryTime = 300;
-				cfg.FileSize = 256;
+				cfg.FastRetryCount = TC.FastRetryCountDef;
+				cfg.FastRetryTime = TC.FastRetryTimeDef;
+				cfg.SlowRetryCount = TC.SlowRetryCountDef;
+				cfg.SlowRetryTime = TC.SlowRetryTimeDef;
+				cfg.FileSize = TC.FileSizeDef;
 				cfg.GroupFilled = false;
 				cfg.NetAvailable = false;
 			}

@@ -9,7 +9,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Transport
     {
         public static eWlanSec ToWlanSec(eWlanSecurity security)
         {
-            return (eWlanSec)(int)security;
+            return (eWlanSec)security;
         }
     }
 }
