@@ -107,13 +107,13 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Base
         public void CardCredentialsSurviveTheirTextForm()
         {
             var info = FormatProtectedInfo.FromCredentials("1002-UC3DL", "secret1", eEncryptionStrength.Medium);
-            Assert.Equal(24, info.K.Length);
-            Assert.Equal(16, info.V.Length);
+            Assert.Equal(24, info.Key.Length);
+            Assert.Equal(16, info.IV.Length);
             Assert.True(FormatProtectedInfo.TryDeserialize(info.Serialize(), out var back));
             Assert.Equal("1002-UC3DL", back.SerialNumber);
-            Assert.Equal(info.K, back.K);
+            Assert.Equal(info.Key, back.Key);
             AesStream.DoHash(eEncryptionStrength.Medium, "secret1", null, out byte[] key, out byte[] iv);
-            Assert.Equal(key, back.K);
+            Assert.Equal(key, back.Key);
             Assert.False(FormatProtectedInfo.TryDeserialize(string.Empty, out back));
         }
     }

@@ -11,8 +11,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Components
     public class FormatProtectedInfo
     {
         public string SerialNumber { get; private set; }
-        public byte[] K { get; private set; }
-        public byte[] V { get; private set; }
+        public byte[] Key { get; private set; }
+        public byte[] IV { get; private set; }
 
         /// <summary>
         /// The key and IV that <see cref="AesStream.DoHash"/> derives from the password.
@@ -20,12 +20,12 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Components
         public static FormatProtectedInfo FromCredentials(string serial, string pwd, eEncryptionStrength strength)
         {
             AesStream.DoHash(strength, pwd, null, out byte[] key, out byte[] iv);
-            return new FormatProtectedInfo { SerialNumber = serial, K = key, V = iv };
+            return new FormatProtectedInfo { SerialNumber = serial, Key = key, IV = iv };
         }
 
         public string Serialize()
         {
-            return string.Join(";", SerialNumber, Convert.ToBase64String(K), Convert.ToBase64String(V));
+            return string.Join(";", SerialNumber, Convert.ToBase64String(Key), Convert.ToBase64String(IV));
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Components
                 return false;
             try
             {
-                info = new FormatProtectedInfo { SerialNumber = parts[0], K = Convert.FromBase64String(parts[1]), V = Convert.FromBase64String(parts[2]) };
+                info = new FormatProtectedInfo { SerialNumber = parts[0], Key = Convert.FromBase64String(parts[1]), IV = Convert.FromBase64String(parts[2]) };
                 return true;
             }
             catch (FormatException)

@@ -74,7 +74,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
         /// </summary>
         private static bool cardProgressCancelled;
         private static DateTime CardProgressStart;
-        private static string CardProgressType;
+        private static string CardProgressCaption;
 
         public DataLoggerCtrl(ProjectCtrl parent, IDataLogger dataLogger)
             : base(parent)
@@ -604,8 +604,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
 
             if (uri.StartsWith("velmerix.uc2p:///"))
             {
-                string caption1 = U2DeviceTimedProgress.U2DeactComm;
-                string caption2 = U2DeviceTimedProgress.U2FormatCard;
+                string deactCaption = U2DeviceTimedProgress.U2DeactComm;
+                string formatCaption = U2DeviceTimedProgress.U2FormatCard;
 
                 try
                 {
@@ -628,7 +628,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
 
                             // try to decativate communication
                             CardProgressStart = DateTime.MinValue;
-                            CardProgressType = caption1;
+                            CardProgressCaption = deactCaption;
                             u2d.ProgressEvent += OnCardProgress;
                             U2Result u2r = u2d.StopMeasurement();
                             if (u2r == U2Result.RES_NO_ERROR)
@@ -638,7 +638,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                             if (!cardProgressCancelled && u2r == U2Result.RES_NO_ERROR)
                             {
                                 CardProgressStart = DateTime.MinValue;
-                                CardProgressType = caption2;
+                                CardProgressCaption = formatCaption;
                                 // call format
                                 u2r = u2d.PrepareMemoryCard((uint)size);
                                 if (u2r == U2Result.RES_NO_ERROR)
@@ -669,7 +669,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 // Otherwise the card is formatted without them.
                 if (FormatProtectedInfo.TryDeserialize(pInfo, out var fpi))
                 {
-                    retVal = DataStorage.MemoryCard.FormatCard(uri, size, fpi.SerialNumber, fpi.K, fpi.V, Program.RC_FRM_OK, Program.RC_FRM_ERROR, Program.RC_INI_DRIVENR);
+                    retVal = DataStorage.MemoryCard.FormatCard(uri, size, fpi.SerialNumber, fpi.Key, fpi.IV, Program.RC_FRM_OK, Program.RC_FRM_ERROR, Program.RC_INI_DRIVENR);
                 }
                 else
                 {
@@ -698,8 +698,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             int retVal = Program.RC_INI_ERROR;
             if (uri.StartsWith("velmerix.uc2p:///"))
             {
-                string caption1 = U2DeviceTimedProgress.U2DeactComm;
-                string caption2 = U2DeviceTimedProgress.U2InitCard;
+                string deactCaption = U2DeviceTimedProgress.U2DeactComm;
+                string initCaption = U2DeviceTimedProgress.U2InitCard;
                 try
                 {
                     using (U2DeviceTimedProgress u2d = new U2DeviceTimedProgress(CompleteControl.GetInstance().LoggersDict, false))
@@ -718,7 +718,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                         {
                             // try to decativate communication
                             CardProgressStart = DateTime.MinValue;
-                            CardProgressType = caption1;
+                            CardProgressCaption = deactCaption;
                             u2d.ProgressEvent += OnCardProgress;
                             U2Result u2r = u2d.StopMeasurement();
                             if (u2r == U2Result.RES_NO_ERROR)
@@ -728,7 +728,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                             if (!cardProgressCancelled && u2r == U2Result.RES_NO_ERROR)
                             {
                                 CardProgressStart = DateTime.MinValue;
-                                CardProgressType = caption2;
+                                CardProgressCaption = initCaption;
                                 //get config file names
                                 string tmpFile = Path.GetTempFileName();
                                 u2d.ConfigFileNameEvent += (object s, U2GenerateOutputFileNameEventArgs a) => { a.OutputFileName = tmpFile; };
@@ -795,7 +795,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             // time estimate.
             if (CardProgressStart == DateTime.MinValue) CardProgressStart = DateTime.Now;
             var tpea = new Components.TimedProgressEventArgs((int)args.CurrentProgress, (int)args.MaxProgress, CardProgressStart,
-                Components.TimedProgressEventArgs.TimeLabels.Time2) { Caption = CardProgressType };
+                Components.TimedProgressEventArgs.TimeLabels.Time2) { Caption = CardProgressCaption };
             OnCardProgress(tpea);
             // A cancel from any listener clears Continue, which asks the device library to stop.
             // The cancel state is also kept in cardProgressCancelled for the next step.
@@ -826,8 +826,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             //connect to device
             if (!String.IsNullOrEmpty(comPort))
             {
-                string caption1 = U2DeviceTimedProgress.U2DeactComm;
-                string caption2 = U2DeviceTimedProgress.U2WriteConfig;
+                string deactCaption = U2DeviceTimedProgress.U2DeactComm;
+                string writeCaption = U2DeviceTimedProgress.U2WriteConfig;
                 try
                 {
                     using (U2DeviceTimedProgress u2d = new U2DeviceTimedProgress(this, true))
@@ -866,7 +866,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
 
                             //stop measurement
                             CardProgressStart = DateTime.MinValue;
-                            CardProgressType = caption1;
+                            CardProgressCaption = deactCaption;
                             u2d.ProgressEvent += OnCardProgress;
                             U2Result u2r = u2d.StopMeasurement();
                             if (u2r == U2Result.RES_NO_ERROR)
@@ -876,7 +876,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                                 if (!cardProgressCancelled && u2r == U2Result.RES_NO_ERROR)
                                 {
                                     CardProgressStart = DateTime.MinValue;
-                                    CardProgressType = caption2;
+                                    CardProgressCaption = writeCaption;
                                     //send measurement
                                     if (measure)
                                     {
@@ -1232,9 +1232,9 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 return retVal;
             }
 
-            string caption1 = U2DeviceTimedProgress.U2DeactComm;
-            string caption2 = U2DeviceTimedProgress.U2TransferFirmware;
-            string caption3 = U2DeviceTimedProgress.U2FlashFirmware;
+            string deactCaption = U2DeviceTimedProgress.U2DeactComm;
+            string transferCaption = U2DeviceTimedProgress.U2TransferFirmware;
+            string flashCaption = U2DeviceTimedProgress.U2FlashFirmware;
             try
             {
                 // The u2d field, not a local, holds the device while flashing. This lets the
@@ -1255,7 +1255,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                             if (args.MaxProgress == 0)
                             {
                                 inStage1 = false;
-                                u2d.Caption = caption3;
+                                u2d.Caption = flashCaption;
                             }
                         }
                     };
@@ -1271,7 +1271,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                     if (connected)
                     {
                         // try to decativate communication
-                        u2d.Caption = caption1;
+                        u2d.Caption = deactCaption;
                         u2d.InitProgress();
                         U2Result u2r = u2d.StopMeasurement();
                         if (u2r == U2Result.RES_NO_ERROR)
@@ -1282,7 +1282,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                         if (!cardProgressCancelled && u2r == U2Result.RES_NO_ERROR)
                         {
                             u2d.TimeCalcEnabled = true;
-                            u2d.Caption = caption2;
+                            u2d.Caption = transferCaption;
                             u2d.InitProgress();
                             inStage1 = true;
                             u2r = hasVersion3Flash ? u2d.UpdateFirmware3(filename) : u2d.UpdateFirmware(filename);
@@ -1643,13 +1643,13 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
 
             try
             {
-                ITransportCreator cfg09 = LoggerConfigCreatorFactory<ITransportCreator>.Get(dataLogger);
-                if (cfg09 != null)
+                ITransportCreator trCreator = LoggerConfigCreatorFactory<ITransportCreator>.Get(dataLogger);
+                if (trCreator != null)
                 {
-                    cfg09.ImmediateUpdate = direct;
+                    trCreator.ImmediateUpdate = direct;
                     string tmpName = Path.Combine(Program.Settings.TempPath, Path.GetRandomFileName());
                     string uriTmp = "velmerix.file:///" + tmpName;
-                    cfg09.WriteConfiguration(uriTmp);
+                    trCreator.WriteConfiguration(uriTmp);
                     FileStream fs = File.Open(tmpName, FileMode.Open);
                     byte[] hdrBlock = new byte[32];
                     fs.Read(hdrBlock, 0, 32);
@@ -2147,8 +2147,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
         {
             byte[] guidBytes = new byte[16];
             Array.Copy(headerBlock, 16, guidBytes, 0, 16);
-            Guid guid = new Guid(guidBytes);
-            return guid;
+            return new Guid(guidBytes);
         }
 
         private bool UploadFile(bool direct, bool prepareFtp, IDataLogger logger, string path, ConfigurationType type)
@@ -2295,30 +2294,30 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 eStorageClasses unexpected = (confSC ^ convSC) & confSC;
                 if (unexpected != 0)
                 {
-                    string ref2 = EffectiveConfig.Name + "/" + EffectiveConversion.Name;
+                    string configAndConversion = EffectiveConfig.Name + "/" + EffectiveConversion.Name;
                     if ((unexpected & eStorageClasses.ChannelGroup) == eStorageClasses.ChannelGroup)
                     {
-                        incidents.Add(new Notification(Notification.eSeverity.Error, 9350, Name, ref2));
+                        incidents.Add(new Notification(Notification.eSeverity.Error, 9350, Name, configAndConversion));
                     }
                     if ((unexpected & eStorageClasses.MessageGroup) == eStorageClasses.MessageGroup)
                     {
-                        incidents.Add(new Notification(Notification.eSeverity.Error, 9351, Name, ref2));
+                        incidents.Add(new Notification(Notification.eSeverity.Error, 9351, Name, configAndConversion));
                     }
                     if ((unexpected & eStorageClasses.Histogram) == eStorageClasses.Histogram)
                     {
-                        incidents.Add(new Notification(Notification.eSeverity.Error, 9352, Name, ref2));
+                        incidents.Add(new Notification(Notification.eSeverity.Error, 9352, Name, configAndConversion));
                     }
                     if ((unexpected & eStorageClasses.Audio) == eStorageClasses.Audio)
                     {
-                        incidents.Add(new Notification(Notification.eSeverity.Error, 9353, Name, ref2));
+                        incidents.Add(new Notification(Notification.eSeverity.Error, 9353, Name, configAndConversion));
                     }
                     if ((unexpected & eStorageClasses.Video) == eStorageClasses.Video)
                     {
-                        incidents.Add(new Notification(Notification.eSeverity.Error, 9354, Name, ref2));
+                        incidents.Add(new Notification(Notification.eSeverity.Error, 9354, Name, configAndConversion));
                     }
                     if ((unexpected & eStorageClasses.BlockRead) == eStorageClasses.BlockRead)
                     {
-                        incidents.Add(new Notification(Notification.eSeverity.Error, 9355, Name, ref2));
+                        incidents.Add(new Notification(Notification.eSeverity.Error, 9355, Name, configAndConversion));
                     }
                 }
             }
@@ -2407,8 +2406,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 }
             }
 
-            bool hsfound = false;
-            bool wufound = false;
+            bool fdFound = false;
+            bool localEchoFound = false;
             foreach (CanInterfaceCtrl ci in cfg.Interfaces.CanInterfacesList)
             {
                 if (ci.Active)
@@ -2431,12 +2430,12 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                         // UniCan3, and on other loggers FD or local echo is an error of its own.
                         if (ci.ActivateFD)
                         {
-                            hsfound = true;
+                            fdFound = true;
                         }
 
                         if (ci.LocalEcho)
                         {
-                            wufound = true;
+                            localEchoFound = true;
                         }
                     }
                     else
@@ -2532,18 +2531,18 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                     }
                 }
 
-                if (isUniCan3 && !Licenses.HasCanFd && hsfound)
+                if (isUniCan3 && !Licenses.HasCanFd && fdFound)
                 {
                     incidents.Add(new Notification(Notification.eSeverity.Error, 9327, Name, cfg.Name));
                 }
 
                 if (!isUniCan3)
                 {
-                    if (wufound)
+                    if (localEchoFound)
                     {
                         incidents.Add(new Notification(Notification.eSeverity.Error, 2108, Name, cfg.Name));
                     }
-                    if (hsfound)
+                    if (fdFound)
                     {
                         incidents.Add(new Notification(Notification.eSeverity.Error, 2109, Name, cfg.Name));
                     }
@@ -2698,8 +2697,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             }
             if (hasError)
             {
-                Notification Incident = new Notification(Notification.eSeverity.Error, 9314, prjType.ToString(), (string)null);
-                return Incident.ErrText;
+                return new Notification(Notification.eSeverity.Error, 9314, prjType.ToString(), (string)null).ErrText;
             }
             return null;
         }
