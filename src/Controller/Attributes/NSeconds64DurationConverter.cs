@@ -116,13 +116,10 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Attributes
             {
                 throw new ArgumentException("Pairs number/unit required.");
             }
-            ulong temp;
             ulong aggregateValue = 0;
             for (int i = 0; i < mc.Count; i += 2)
             {
-                ulong factor = 0;
-                temp = ulong.Parse(mc[i].Value);
-                factor = temp;
+                ulong factor = ulong.Parse(mc[i].Value);
                 // Units are matched without regard to case, so "MS" and "ms" both mean
                 // milliseconds.
                 switch (mc[i + 1].Value.ToLowerInvariant())

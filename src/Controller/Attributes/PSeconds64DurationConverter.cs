@@ -118,13 +118,10 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Attributes
             {
                 throw new ArgumentException("Pairs number/unit required.");
             }
-            ulong temp;
             ulong aggregateValue = 0;
             for (int i = 0; i < mc.Count; i += 2)
             {
-                ulong factor = 0;
-                temp = ulong.Parse(mc[i].Value);
-                factor = temp;
+                ulong factor = ulong.Parse(mc[i].Value);
                 // Unit words are compared in lower case; "ps" keeps the number as it is.
                 switch (mc[i + 1].Value.ToLowerInvariant())
                 {

@@ -89,13 +89,10 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Attributes
             {
                 throw new ArgumentException("Pairs number/unit required.");
             }
-            uint temp;
             uint aggregateValue = 0;
             for (int i = 0; i < mc.Count; i += 2)
             {
-                uint factor = 0;
-                temp = uint.Parse(mc[i].Value);
-                factor = temp;
+                uint factor = uint.Parse(mc[i].Value);
                 switch (mc[i + 1].Value.ToLowerInvariant())
                 {
                     case "s":

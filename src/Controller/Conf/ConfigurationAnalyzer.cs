@@ -110,8 +110,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conf
 							// The GPS check takes the system id of the first series entry, or 0
 							// when the series is empty or of another type.
 							uint sysId =
-								(gpsSig.Series?.Count > 0 && gpsSig.Series[0] is SystemMessage isysMsg)
-								? isysMsg.SystemId
+								(gpsSig.Series?.Count > 0 && gpsSig.Series[0] is SystemMessage sysMsg)
+								? sysMsg.SystemId
 								: 0;
 
 							// Only system ids in the inclusive range 0x60000003 to 0x60000009 set

@@ -594,7 +594,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conf
         {
 			// With the AvoidTriggers setting the output has no input trigger; otherwise it gets an
 			// always-off trigger.
-			return(new LoggerOutput(Program.Settings.Configs.AvoidTriggers ? null : new Base.Model.Trigger.AlwaysOffTrigger()?? (ITrigger)null, output){Name = output.Name, Active = false});
+			return(new LoggerOutput(Program.Settings.Configs.AvoidTriggers ? null : new Base.Model.Trigger.AlwaysOffTrigger(), output){Name = output.Name, Active = false});
         }
 
         /// <summary>
@@ -603,13 +603,12 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Conf
         /// <param name="i">Index of the new digital out</param>
         private static LoggerInterface CreateNewDigitalOut(int i)
         {
-            var res = new LoggerInterface
+            return new LoggerInterface
             {
                 Name = String.Format(DigitalOutTemplate, i+1),
                 InterfaceNumber = (uint)(i + 1),
                 HWInterface = new DigitalIO()
             };
-			return(res);
         }
 
         private static LoggerInterface GetNewCan(uint number, CanTypeEnumeration ct)

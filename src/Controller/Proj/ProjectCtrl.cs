@@ -657,11 +657,11 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             }
             DataLoggerCtrl logger = null;
             // The lookup ignores case, unlike the dictionary keys, so "42-can2l" finds "42-CAN2L".
-            foreach (var katscher in loggers)
+            foreach (var pair in loggers)
             {
-                if (0 == String.Compare(serNr, katscher.Value.SerialNum, true, CultureInfo.InvariantCulture))
+                if (0 == String.Compare(serNr, pair.Value.SerialNum, true, CultureInfo.InvariantCulture))
                 {
-                    logger = katscher.Value;
+                    logger = pair.Value;
                     break;
                 }
             }
@@ -680,11 +680,11 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             {
                 return res.GetString("FupNoValidID");
             }
-            foreach (var katscher in loggers)
+            foreach (var pair in loggers)
             {
-                if (0 == String.Compare(serNr, katscher.Value.SerialNum, true, CultureInfo.InvariantCulture))
+                if (0 == String.Compare(serNr, pair.Value.SerialNum, true, CultureInfo.InvariantCulture))
                 {
-                    logger = katscher.Value;
+                    logger = pair.Value;
                     break;
                 }
             }
@@ -713,13 +713,13 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
             // A storage path set on the conversion takes precedence. A storage server contributes
             // its credentials, escaped, as user info in the URI.
             if (conversion.UploadPath?.DataStorage != null) {  
-                var localstorage = conversion.UploadPath.DataStorage as IStorageServer;
+                var storageServer = conversion.UploadPath.DataStorage as IStorageServer;
 
-                if (localstorage != null)
+                if (storageServer != null)
                 { 
-                    UriBuilder builder = new UriBuilder(localstorage.Location);
-                    builder.UserName = Uri.EscapeDataString(localstorage.UserName);
-                    builder.Password = Uri.EscapeDataString((string)localstorage.Password);
+                    UriBuilder builder = new UriBuilder(storageServer.Location);
+                    builder.UserName = Uri.EscapeDataString(storageServer.UserName);
+                    builder.Password = Uri.EscapeDataString(storageServer.Password);
                     uploadPath = builder.Uri;
                 }
                 else
