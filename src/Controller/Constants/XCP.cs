@@ -17,7 +17,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Constants
 			if (raster.Cycle == 0)
 				return 0;
 			else
-				return (RasterUnitPs[(int)raster.Unit & 0xF] * raster.Cycle + 500_000) / 1_000_000;
+				return (RasterUnitPs[raster.Unit & 0xF] * raster.Cycle + 500_000) / 1_000_000;
 		}
 
 		public static ulong GetRasterNanoSec(this XcpRaster raster)
@@ -25,7 +25,7 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Constants
 			if (raster.Cycle == 0)
 				return 0;
 			else
-				return (RasterUnitPs[(int)raster.Unit & 0x0F] * raster.Cycle + 500) / 1_000;
+				return (RasterUnitPs[raster.Unit & 0x0F] * raster.Cycle + 500) / 1_000;
 		}
 
 		/// <summary>

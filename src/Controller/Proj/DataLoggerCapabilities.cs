@@ -148,13 +148,13 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 Ethernet = (datalogger is UniCan3Logger) ? ((ME != 0) ? 3 : 2) : 0
             };
 
-            // Slot i holds interface ID i+1. For example, an entry with IDs 1 and 3 gives tmp[0]
-            // the type of ID 1, tmp[1] the value 0, and tmp[2] the type of ID 3. IDs above 16 are
-            // not written.
-            byte[] tmp = new byte[16];
+            // Slot i holds interface ID i+1. For example, an entry with IDs 1 and 3 gives
+            // canTypes[0] the type of ID 1, canTypes[1] the value 0, and canTypes[2] the type of ID 3.
+            // IDs above 16 are not written.
+            byte[] canTypes = new byte[16];
             for (int i = 0; i < 16; i++)
-                tmp[i] = (byte)(CAN.ContainsKey((uint)(i + 1)) ? CAN[(uint)(i + 1)] : 0);
-            instrumentation.CanInterfaces = tmp;
+                canTypes[i] = (byte)(CAN.ContainsKey((uint)(i + 1)) ? CAN[(uint)(i + 1)] : 0);
+            instrumentation.CanInterfaces = canTypes;
 
             return instrumentation.Bindata;
         }
@@ -2340,8 +2340,8 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
                 // entry with "C100", because both start with "C10".
                 if ((TP != ob.TP) ||
                     (LT != ob.LT) ||
-                    ((CG != ob.CG) && (!((LT == 1) && (CG == 8) && (ob.CG != 0)))) ||
-                    ((MG != ob.MG) && (!((LT == 1) && (MG == 8) && (ob.MG != 0)))) ||
+                    ((CG != ob.CG) && (!((LT == (int)eInstrumentation.USBCAN2_SSL) && (CG == 8) && (ob.CG != 0)))) ||
+                    ((MG != ob.MG) && (!((LT == (int)eInstrumentation.USBCAN2_SSL) && (MG == 8) && (ob.MG != 0)))) ||
                     (DI != ob.DI) ||
                     (DO != ob.DO) ||
                     (MD != ob.MD) ||

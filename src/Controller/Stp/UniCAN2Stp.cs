@@ -46,12 +46,12 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Stp
         /// 1 SSL family, 3 UniCAN 3), build (UniCAN 3: system version &lt;&lt; 16 | build),
         /// serial number, hardware revision, overload and whether it holds an AES key.
         /// </summary>
-        public bool IdentifyDevice(out uint type, out uint subtype, out uint fw, out string serialNo,
+        public bool IdentifyDevice(out uint fwVersion, out uint deviceType, out uint fwBuild, out string serialNo,
             out string hwRevision, out bool hasOverload, out bool isEncrypted)
         {
-            type = device?.FwVersion ?? 0;
-            subtype = device?.DeviceType ?? 0;
-            fw = device?.FwBuild ?? 0;
+            fwVersion = device?.FwVersion ?? 0;
+            deviceType = device?.DeviceType ?? 0;
+            fwBuild = device?.FwBuild ?? 0;
             serialNo = device?.SerialNo;
             hwRevision = device?.HwRevision;
             hasOverload = device?.Overload ?? false;
