@@ -24,9 +24,9 @@ namespace DE.Velmerix.UniConf.Gui.Tests.Controller
                 Assert.True(stp.Connected);
                 Assert.True(stp.ReadDeviceName(out string name));
                 Assert.Equal("UniCAN 3", name);
-                Assert.True(stp.IdentifyDevice(out uint type, out uint subtype, out uint fw, out string ser, out _, out _, out bool encrypted));
-                Assert.Equal(0x0302u, type);
-                Assert.Equal(3u, subtype);
+                Assert.True(stp.IdentifyDevice(out uint fwVersion, out uint deviceType, out uint fwBuild, out string ser, out _, out _, out bool encrypted));
+                Assert.Equal(0x0302u, fwVersion);
+                Assert.Equal(3u, deviceType);
                 Assert.Equal("1002-UC3DL", ser);
                 Assert.False(encrypted);
                 var lic = new LicenseInfo(stp.GetLicensing());

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
+using DE.Velmerix.Library.U2Library;
 
 namespace DE.Velmerix.UniConf.Gui.View.Wizards
 {
@@ -106,17 +107,17 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
                 if (device.ReadDeviceName(out devname) == false)
                     devname = @"--";
 
-                if (device.IdentifyDevice(out uint type, out uint subtype, out uint fw, out string ser, out _, out _, out _))
+                if (device.IdentifyDevice(out uint fwVersion, out uint deviceType, out uint fwBuild, out string ser, out _, out _, out _))
                 {
-                    if (subtype == 3)
+                    if (deviceType == (uint)FwDeviceType.FW_DT_UNICAN3)
                     {
-                        if (type > 0x02FF)
+                        if (fwVersion > 0x02FF)
                             devname = string.Format(@"{0}, {1}", devname, ser);
                         else
-                            devname = string.Format(@"{0} [Build {1} / System {2}], {3}", devname, (fw & 0xFFFF), (fw >> 0x0010), ser);
+                            devname = string.Format(@"{0} [Build {1} / System {2}], {3}", devname, (fwBuild & 0xFFFF), (fwBuild >> 0x0010), ser);
                     }
                     else
-                        devname = string.Format(@"{0} [Build {1}], {2}", devname, fw, ser);
+                        devname = string.Format(@"{0} [Build {1}], {2}", devname, fwBuild, ser);
                 }
             }
             else
