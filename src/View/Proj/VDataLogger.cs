@@ -1682,7 +1682,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             }
             else
             {
-                Control.Log(0, result.Display);
+                Control.Log(CtrlLogLevel.Error, result.Display);
                 TskDialog.MessageBox(ownerWindow.MainAppWindow, ApplicationResources.ApplicationName, String.Format(res.GetString("SetEncryptFail"), result.Display), "Ggf. Speicherkarte aus Gerät entfernen.", eTaskDialogButtons.OK, eSysIcons.Error);
             }
         }
@@ -2397,7 +2397,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                 }
                 else
                 {
-                    Control.Log(0, this.exportRes.Display);
+                    Control.Log(CtrlLogLevel.Error, this.exportRes.Display);
                     String errMsg = res.GetString("ConfigWriteRes3");
                     errMsg = String.Format(errMsg, this.exportRes.Display);
                     TskDialog.MessageBox(ownerWindow.MainAppWindow, ApplicationResources.ApplicationName,
@@ -2622,7 +2622,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                 }
                 else
                 {
-                    Control.Log(0, this.exportRes.Display);
+                    Control.Log(CtrlLogLevel.Error, this.exportRes.Display);
                     String errMsg = res.GetString("ConfigWriteRes3");
                     errMsg = String.Format(errMsg, this.exportRes.Display);
                     TskDialog.MessageBox(ownerWindow.MainAppWindow, ApplicationResources.ApplicationName,

@@ -31,7 +31,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 			InitializeComponent();
 			// Checks the drive once at creation so the error flag reflects the initially selected
 			// drive.
-			CfcSelectDrive_SelectionChanged(null, null);
+			cfcSelectDrive_MediaChanged(null, null);
 		}
 
 		#region Properties
@@ -164,7 +164,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 								}
 							}
 						} else {
-							Project.Control.Log(0, "Keine Ausgabe der Konfiguration möglich.");
+							Project.Control.Log(CtrlLogLevel.Error, "Keine Ausgabe der Konfiguration möglich.");
 						}
 
 					} catch {
@@ -185,7 +185,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 			hourglass.Dispose();
 		}
 
-		private void CfcSelectDrive_SelectionChanged(object sender, EventArgs e)
+		private void cfcSelectDrive_MediaChanged(object sender, EventArgs e)
 		{
 			CheckDataContents(cfcSelectDrive.ContainerPath);
 			SetButton();
@@ -200,12 +200,11 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 		{
 			try {
 				// Any failure to open or read the card marks the drive as unusable.
-				using (DE.Velmerix.UniConf.Gui.Controller.LocalCardDrive lcd = new LocalCardDrive()) {
+				using (LocalCardDrive lcd = new LocalCardDrive()) {
 					lcd.Select(new Uri(target));
 					// These reads serve only to make the drive fail now if it cannot be accessed.
 					_ = lcd.LoggerSerNoCorr;
-					long capacity = lcd.Used / 1024;
-					_ = capacity.ToString();
+					_ = lcd.Used;
 					err &= ~ErrorFlags.Drive;
 				}
 			} catch {
@@ -260,7 +259,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 
 		private void SetButton()
 		{
-			if (err == 0) {
+			if (err == ErrorFlags.None) {
 				btStart.BackColor = System.Drawing.Color.Coral;
 				btStart.Enabled = true;
 			} else {
@@ -329,7 +328,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 			resources.ApplyResources(this.cfcSelectDrive, "cfcSelectDrive");
 			this.cfcSelectDrive.IgnoreChanges = false;
 			this.cfcSelectDrive.Name = "cfcSelectDrive";
-			this.cfcSelectDrive.MediaChanged += new System.EventHandler<System.EventArgs>(this.CfcSelectDrive_SelectionChanged);
+			this.cfcSelectDrive.MediaChanged += new System.EventHandler<System.EventArgs>(this.cfcSelectDrive_MediaChanged);
 			// 
 			// $this
 			// 
