@@ -2425,7 +2425,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                 logger.EffectiveConfig.CheckErrors(ncoll);
             }
             Notification.eSeverity maxseverity = ncoll.GetMaxSeverity(Notification.eSeverity.Error);
-            ((ownerWindow.MainAppWindow as LeanMainForm) ?? null)?.PublishIncidents(ncoll);
+            (ownerWindow.MainAppWindow as LeanMainForm)?.PublishIncidents(ncoll);
             ncoll.Dispose();
             if (maxseverity == Notification.eSeverity.Error)
             {

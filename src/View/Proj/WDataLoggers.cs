@@ -259,12 +259,12 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             // reduced menu without cards, server and FTP entries is used. With no loggers, or a
             // non-SSL first logger, the full menu is built. The choice is made once, when the menu
             // is built.
-            bool smd = false;
+            bool sslMenu = false;
             foreach (DataLoggerCtrl logger  in project.Loggers)
             {
                 if (logger.EffectiveTConfig as TransportConfigSslCtrl == null)
                     break;
-                smd = true;
+                sslMenu = true;
                 break;
             }
 
@@ -308,7 +308,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
             // All items are added inside one suspend/resume pair, so the menu is laid out once
             // instead of once per item.
             contextMenu.SuspendLayout();
-            if (smd)
+            if (sslMenu)
             {
                 contextMenu.Items.AddRange(new ToolStripItem[] 
                 { miNewLog,
@@ -489,12 +489,12 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
 #pragma warning restore 168
 
             // Tags 0-3 are the immediate FTP items and 4-7 the delayed ones, set in InitCMenu. For
-            // example, tag 6 becomes direction false and tag 2, the firmware item. Reordering
+            // example, tag 6 becomes direct = false and tag 2, the firmware item. Reordering
             // those tags changes what each menu item sends.
-            bool direction = true;
+            bool direct = true;
             if ( tag > 3 )
             {
-                direction = false;
+                direct = false;
                 tag -= 4;
             }
 
@@ -520,7 +520,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                     break;
             }
 
-            DFtpGroupUpload dlg = new DFtpGroupUpload(project, tag, direction, true, fullpath);
+            DFtpGroupUpload dlg = new DFtpGroupUpload(project, tag, direct, true, fullpath);
             dlg.ShowDialog(ownerWindow);
             dlg.Dispose();
         }
@@ -642,22 +642,22 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
         /// </summary>
         private bool ExportPreCheck()
         {
-            NotificationCollection ret = new NotificationCollection();
+            NotificationCollection incidents = new NotificationCollection();
             foreach (DataLoggerCtrl logger in project.Loggers)
             {
                 if (logger.EffectiveConfig == null)
                 {
-                    ret.Add(new Notification(Notification.eSeverity.Error, 9300, logger.Name, string.Empty));
+                    incidents.Add(new Notification(Notification.eSeverity.Error, 9300, logger.Name, string.Empty));
                 }
                 else
                 {
-                    logger.EffectiveConfig.CheckErrors(ret);
+                    logger.EffectiveConfig.CheckErrors(incidents);
                 }
             }
-            Notification.eSeverity maxSeverity = ret.GetMaxSeverity(Notification.eSeverity.Error);
+            Notification.eSeverity maxSeverity = incidents.GetMaxSeverity(Notification.eSeverity.Error);
 
-            (ownerWindow.MainAppWindow as LeanMainForm)?.PublishIncidents(ret);
-            ret.Dispose();
+            (ownerWindow.MainAppWindow as LeanMainForm)?.PublishIncidents(incidents);
+            incidents.Dispose();
 
             if (maxSeverity == Notification.eSeverity.Error)
             {
@@ -759,16 +759,15 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
         {
             if (e.Handled)
                 return;
-            var list = e.DeviceList.Values;
-            foreach (var dev in list)
+            foreach (var dev in e.DeviceList.Values)
                 if (dev.IsNew)
                 {
                     // Cleared before any dialog is shown, so a second notification that arrives
                     // while a dialog is open does not prompt again for the same device.
                     dev.IsNew = false;
-                    eLoggerType tos; // logger type
-                    System.Type ldst; // logger data storage type
-                    if (!DataLoggerCapabilities.LookupDataLoggerTyp(dev, out ldst, out tos))
+                    eLoggerType loggerType;
+                    System.Type storageType;
+                    if (!DataLoggerCapabilities.LookupDataLoggerTyp(dev, out storageType, out loggerType))
                     {
                         TskDialog.MessageBox(ApplicationResources.ApplicationName,
                             Res.GetString("NhdDevUnknown"), 
@@ -780,7 +779,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                         continue;
                     }
                     DSelectCommand<eUsbActions> dscs = new DSelectCommand<eUsbActions>();
-                    DataLoggerCtrl dlg = null;
+                    DataLoggerCtrl logger = null;
                     // With no data loggers node there is no open project. The only action then
                     // offered is to create a project from the device.
                     if (This == null)
@@ -789,13 +788,13 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                     {
                         // A logger type the project does not support gets no add or update action.
                         // It can still be offered time and license commands below.
-                        if (This.project.IsCompatible(tos))
+                        if (This.project.IsCompatible(loggerType))
                         {
-                            dlg = This.project.GetLogger(dev.SerialNo);
-                            if (dlg == null)
+                            logger = This.project.GetLogger(dev.SerialNo);
+                            if (logger == null)
                                 dscs.AddCommand(eUsbActions.AddLogger, Res.GetString("NhdActAddLogger"));
                             else 
-                                if (!dlg.CompareLogger(dev, tos))
+                                if (!logger.CompareLogger(dev, loggerType))
                                     dscs.AddCommand(eUsbActions.UpdateLogger, Res.GetString("NhdActUpdateLogger"));
                         }
                     } else
@@ -824,10 +823,10 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                     if (dscs.Count <= 0 || e.Owner == null)
                         continue;
                     EnumDescriptionConverter cv = new EnumDescriptionConverter(typeof(eLoggerType));
-                    string m = cv.GetEnumDescription(tos);
+                    string m = cv.GetEnumDescription(loggerType);
                     // UniCan3 devices take the third type caption whatever their instrumentation.
                     // Other devices pick between the LLX and non-LLX captions.
-                    bool f3 = LoggerFamiliyAttribute.IsUniCan3(tos);
+                    bool f3 = LoggerFamiliyAttribute.IsUniCan3(loggerType);
                     string msg = string.Format(Res.GetString("NhdFormDescr"), m, dev.SerialNo);
                     string tit = string.Format(Res.GetString("NhdTitle")
                                               ,Res.GetString(f3 ? "NhdDevType2" : dev.Instrumentation.LogType == (int)eInstrumentation.LLX ? "NhdDevType0" : "NhdDevType1")
@@ -844,23 +843,23 @@ namespace DE.Velmerix.UniConf.Gui.View.Proj
                             var mw = e.Owner as LeanMainForm;
                             if (mw == null)
                                 continue;
-                            mw.NewProjectFromDevice(tos, dev);
+                            mw.NewProjectFromDevice(loggerType, dev);
                             continue;
                         case eUsbActions.AddLogger:
                             // This can still be null here, because AddLogger is only added when
                             // This was non-null. A null ndc means the project refused to create
                             // the logger.
-                            DataLoggerCtrl ndc = This?.project.CreateLogger(dev.SerialNo, tos);
+                            DataLoggerCtrl ndc = This?.project.CreateLogger(dev.SerialNo, loggerType);
                             if (ndc == null)
                                 continue;
                             // The node is added before UpdateLogger copies device data into the
                             // controller, and Update then refreshes the node count text.
                             This.AddNewLogger(ndc);
-                            ndc.UpdateLogger(dev, tos);
+                            ndc.UpdateLogger(dev, loggerType);
                             This.Update();
                             continue;
                         case eUsbActions.UpdateLogger:
-                            dlg?.UpdateLogger(dev, tos);
+                            logger?.UpdateLogger(dev, loggerType);
                             if (This != null)
                                 This.Update();
                             continue;
