@@ -177,7 +177,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Conf
         public override void TreeElementDragOver(DragEventArgs e)
         {
             // Shift (4) is refused; no modifier or Ctrl (8) alone copies a configuration file.
-            switch ((int)(e.KeyState & 12))
+            switch (e.KeyState & 12)
             {
                 case 0:
                 case 8:

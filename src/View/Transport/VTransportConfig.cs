@@ -160,7 +160,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
                         ApplicationResources.DropImportTransportExt,
                         !Control.IsOpenProject))
                     {
-                        GuiBase.TaskDialog.TskDialog.MessageBox(
+                        TskDialog.MessageBox(
                             ownerWindow.MainAppWindow,
                             ApplicationResources.ApplicationName,
                             MainTextResources.ErrorExportTransportConfiguration,
@@ -485,7 +485,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         [PropertyAttributesProvider("RemoteCfg")]
         public virtual void RemoteCfg(PropertyAttributes a)
         {
-            // Every NoTransport check below hides the remote settings when the config has no
+            // Every ConnectionType NONE check below hides the remote settings when the config has no
             // transport at all.
             a.IsBrowsable = trConfig.ConnectionType != eConnectionType.NONE;
         }

@@ -18,7 +18,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
     /// </summary>
     public class VTransportConfigs : TreeElementFixedName
     {
-        readonly TransportConfigsCtrl servers;
+        readonly TransportConfigsCtrl tconfigs;
         
         ToolStripMenuItem miNewTrc;
         ToolStripMenuItem miNewTrcLocal;
@@ -26,9 +26,9 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         ToolStripMenuItem miNewTrcFleetCard;
         ToolStripMenuItem miImpTrc;
         
-        public VTransportConfigs(TreeElement parent, TransportConfigsCtrl servers) : base(parent)
+        public VTransportConfigs(TreeElement parent, TransportConfigsCtrl tconfigs) : base(parent)
         {
-            this.servers = servers;
+            this.tconfigs = tconfigs;
             Name = "TCnv";
 
             nameHidden = true;
@@ -40,11 +40,11 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
 
         private void Init(bool first)
         {
-            ((TreeNode) tNode).ImageIndex = ((TreeNode) tNode).SelectedImageIndex = 31;
+            tNode.ImageIndex = tNode.SelectedImageIndex = 31;
             if (first)
             {
                 // here add all nodes
-                foreach (TransportConfigCtrl tc in servers.TransportConfigs)
+                foreach (TransportConfigCtrl tc in tconfigs.TransportConfigs)
                 {
                     AddTransportConfigNode(tc);
                 }
@@ -52,7 +52,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
             
             // The caption is recomputed from the controller each time, so it stays correct after
             // create, import or delete without a separate counter.
-            int count = servers.TransportConfigs.Count();
+            int count = tconfigs.TransportConfigs.Count();
             if (count ==0)
             {
                 // An empty list gets the alternate font and the "empty" text; any other count
@@ -141,7 +141,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         {
             // The cast assumes the sender is one of the three typed submenu items whose Tag holds
             // an eProjectType.
-            TransportConfigCtrl tc = servers.CreateTConfig(null,(eProjectType) ((ToolStripMenuItem) sender).Tag);
+            TransportConfigCtrl tc = tconfigs.CreateTConfig(null,(eProjectType) ((ToolStripMenuItem) sender).Tag);
             // A null result means nothing was created; the caption is still refreshed either way.
             if (tc != null)
             {
@@ -168,7 +168,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
                 Settings.Default.Save();
 
             
-                TransportConfigCtrl tc = servers.AddTConfig(dlg.FileName);
+                TransportConfigCtrl tc = tconfigs.AddTConfig(dlg.FileName);
                 
                 // A null result from the controller is treated as a file that could not be opened.
                 if (tc==null)
@@ -194,11 +194,11 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
             {
                 // The tree node and the view are removed only when the controller reports the
                 // delete succeeded, keeping the view and the data in step.
-                if (servers.DeleteTConfig(((VTransportConfig)node).Ctrl))
+                if (tconfigs.DeleteTConfig(((VTransportConfig)node).Ctrl))
                 {
-                    ((TreeNode) tNode).Nodes.Remove(((VTransportConfig) node).TNode);
+                    tNode.Nodes.Remove(node.TNode);
                     nodes.Remove(node);
-                    ((VTransportConfig)node).Dispose();
+                    node.Dispose();
                 }
 
                 Update();
@@ -211,7 +211,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
         {
             // Masks KeyState with 12, the Shift (4) and Ctrl (8) bits: no modifier or Ctrl alone
             // is accepted, any Shift combination is refused.
-            switch ((int)(e.KeyState & 12))
+            switch (e.KeyState & 12)
             {
                 case 0:
                 case 8: // Ctrl
@@ -262,7 +262,7 @@ namespace DE.Velmerix.UniConf.Gui.View.Transport
 
             if (fileName != null)
             {
-                TransportConfigCtrl tc = servers.AddTConfig(fileName);
+                TransportConfigCtrl tc = tconfigs.AddTConfig(fileName);
             
                 if (tc==null)
                 {
