@@ -68,6 +68,17 @@ namespace DE.Velmerix.UniConf.Gui.Tests.View
                 Assert.Equal(Guid.Parse(logger.EffectiveConfig.ConfGuid), GuidOf(Path.Combine(card, "MEASURE.CFG")));
                 Assert.True(File.Exists(Path.Combine(card, "MEASURE.CFG_meta")));
                 Assert.Equal(logger.EffectiveTConfig.Uuid, GuidOf(Path.Combine(card, "TRANSPORT.CFG")));
+
+                // The card in the connected logger: the files reach it through the device library,
+                // and the logger records again, so a USB write still works.
+                string loggerCard = Directory.CreateDirectory(sim.Card("COM3")).FullName;
+                File.WriteAllText(Path.Combine(loggerCard, "MEASURE.CFG"), "old");
+                Assert.Null(logger.ExportMeasureConfiguration("velmerix.uc2p:///3"));
+                Assert.Null(logger.ExportTransportConfiguration("velmerix.uc2p:///3"));
+                Assert.Equal(new[] { "MEASURE.CFG", "TRANSPORT.CFG" }, Directory.GetFiles(loggerCard).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(Guid.Parse(logger.EffectiveConfig.ConfGuid), GuidOf(Path.Combine(loggerCard, "MEASURE.CFG")));
+                Assert.Equal(logger.EffectiveTConfig.Uuid, GuidOf(Path.Combine(loggerCard, "TRANSPORT.CFG")));
+                Assert.Null(logger.ExportConfigurationUsb("COM3", true, true, false));
             }
         }
 

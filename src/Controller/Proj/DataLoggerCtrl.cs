@@ -771,6 +771,31 @@ namespace DE.Velmerix.UniConf.Gui.Controller.Proj
         }
 
         /// <summary>
+        /// Puts a configuration file (measurement for <see cref="ConfigurationType.Rec09"/>,
+        /// otherwise transport) on the card in the logger of a <c>velmerix.uc2p</c> URI. The
+        /// logger records again afterwards, as after <see cref="ExportConfigurationUsb"/>. Throws
+        /// when the logger does not take the file.
+        /// </summary>
+        public static void WriteCardFile(string uri, ConfigurationType kind, string fileName)
+        {
+            U2Result u2r;
+            using (U2DeviceTimedProgress u2d = new U2DeviceTimedProgress(CompleteControl.GetInstance().LoggersDict, false))
+            {
+                String comPort = @"\\.\" + "COM" + int.Parse(uri.Substring(17).Trim('/'));
+                u2r = u2d.Connect(comPort, U2LibWriteTimeout, Program.Settings.UsbSett.ComTimeout);
+                if (u2r == U2Result.RES_NO_ERROR)
+                {
+                    u2r = kind == ConfigurationType.Rec09 ? u2d.UpdateMeasurementConfig(fileName) : u2d.UpdateTransportConfig(fileName);
+                    u2d.ActivateCommunication();
+                    u2d.StartMeasurement();
+                }
+                u2d.Disconnect(true);
+            }
+            if (u2r != U2Result.RES_NO_ERROR)
+                throw new IOException(u2r.ToString());
+        }
+
+        /// <summary>
         /// Returns code 0 with key and IV when the serial belongs to a known encrypted logger.
         /// Otherwise it returns -1 with nulls. A null serial is looked up as an empty string.
         /// </summary>

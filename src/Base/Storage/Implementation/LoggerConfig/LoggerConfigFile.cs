@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Text;
 using DE.Velmerix.UniConf.Base.Storage.Implementation.DataStorage;
+using DE.Velmerix.UniConf.Gui;
+using DE.Velmerix.UniConf.Gui.Controller.Proj;
 
 namespace DE.Velmerix.UniConf.Base.Storage.Implementation.LoggerConfig
 {
@@ -19,10 +21,26 @@ namespace DE.Velmerix.UniConf.Base.Storage.Implementation.LoggerConfig
 
         /// <summary>
         /// Writes the file to the path of a <c>velmerix.file</c> URI; where that is a folder (a
-        /// memory card), to <paramref name="cardFileName"/> in it. Returns the path written.
+        /// memory card), to <paramref name="cardFileName"/> in it. Returns the path written; null
+        /// for the card in the logger of a <c>velmerix.uc2p</c> URI, which gets the file through
+        /// the device library.
         /// </summary>
         public static string Write(string uri, string cardFileName, byte format, ConfigurationType kind, byte flags, Guid guid, byte[] content)
         {
+            if (uri.StartsWith("velmerix.uc2p:///"))
+            {
+                string tmpName = Path.Combine(Program.Settings.TempPath, Path.GetRandomFileName());
+                Write("velmerix.file:///" + tmpName, cardFileName, format, kind, flags, guid, content);
+                try
+                {
+                    DataLoggerCtrl.WriteCardFile(uri, kind, tmpName);
+                }
+                finally
+                {
+                    File.Delete(tmpName);
+                }
+                return null;
+            }
             string path = FolderStorage.GetPath(uri);
             if (Directory.Exists(path))
                 path = Path.Combine(path, cardFileName);

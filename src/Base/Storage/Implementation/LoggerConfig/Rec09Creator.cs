@@ -30,14 +30,16 @@ namespace DE.Velmerix.UniConf.Base.Storage.Implementation.LoggerConfig
 
         /// <summary>
         /// Writes the file to the path of a <c>velmerix.file</c> URI (to <see cref="CardFileName"/>
-        /// where the path is a card folder) and "_meta" beside it.
+        /// where the path is a card folder) and "_meta" beside it; to the card in the logger of a
+        /// <c>velmerix.uc2p</c> URI without "_meta".
         /// </summary>
         public void WriteConfiguration(string uri)
         {
             byte[] content = GetContent();
             byte flags = (byte)((ImmediateUpdate ? LoggerConfigFile.FlagImmediateUpdate : 0) | (DeleteData ? LoggerConfigFile.FlagDeleteData : 0));
             string path = LoggerConfigFile.Write(uri, CardFileName, format, ConfigurationType.Rec09, flags, GetGuid(content), content);
-            File.WriteAllBytes(path + "_meta", content);
+            if (path != null)
+                File.WriteAllBytes(path + "_meta", content);
         }
 
         #endregion

@@ -34,7 +34,8 @@ namespace DE.Velmerix.UniConf.Base.Storage.Implementation.LoggerConfig
 
         /// <summary>
         /// Writes the file to the path of a <c>velmerix.file</c> URI (to <see cref="CardFileName"/>
-        /// where the path is a card folder).
+        /// where the path is a card folder), or to the card in the logger of a <c>velmerix.uc2p</c>
+        /// URI.
         /// </summary>
         public void WriteConfiguration(string uri)
         {
