@@ -143,11 +143,11 @@ namespace DE.Velmerix.UniConf.Gui.View.Wizards
 											// surface only as exceptions caught below.
 											uploaded = acc.Prepare(target);
 											using (Stream content = new FileStream(tempFilePath, FileMode.Open)) {
-												acc.WriteRepository(content, ConfigurationType.Configuration, logger.EffectiveConfig.ConfGuid);
+												acc.WriteRepository(content, ConfigurationType.Configuration, logger.IsUniCan3 ? logger.EffectiveConfig.ConfGuid3 : logger.EffectiveConfig.ConfGuid);
 											}
 											if (Program.Settings.Protocols.UploadMetainfo) {
 												using (Stream content = new FileStream(tempFilePath + "_meta", FileMode.Open)) {
-													acc.WriteRepository(content, ConfigurationType.QuickConfig, logger.EffectiveConfig.ConfGuid);
+													acc.WriteRepository(content, ConfigurationType.QuickConfig, logger.IsUniCan3 ? logger.EffectiveConfig.ConfGuid3 : logger.EffectiveConfig.ConfGuid);
 												}
 											}
 										}
